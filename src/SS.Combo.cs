@@ -203,9 +203,10 @@ namespace BririMex
                                     mintOptionID = intOptionID;
                                     mstrDisplayText = strDisplayText;
                                     mstrCodeText = oRdr.ConvertNullToString(SS_DB.F_ComboOption_CodeText);
-                                    // This direct cast throws on NULL or on a non-int column type,
-                                    // which the catch below turns into a false return.
-                                    mintCodeNumber = (int)oRdr[SS_DB.F_ComboOption_CodeNumber];
+                                    // CodeNumber is a double column (DB_Insert writes a double), so
+                                    // it is unboxed as double and then narrowed; NULL throws, which
+                                    // the catch below turns into a false return.
+                                    mintCodeNumber = (int)(double)oRdr[SS_DB.F_ComboOption_CodeNumber];
                                     // Casting DBNull to DateTime? throws, so a NULL time stamp
                                     // makes the whole read fail.
                                     mdteCreationDateTime = (DateTime?)oRdr["CreationDateTime"];

@@ -1696,7 +1696,7 @@ namespace BririMex
 
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            SS_Help.LaunchHelp(null, 0, SS_Help.WebHelpID_M_ASTMassUpdate);
+            SS_Help.LaunchHelp(null, 0, SS_Help.WebHelpID_M_ASTMassUpdate, false);
         }
 
         #region "  - - -   W I N D O W S    F O R M   C O D E   - - -  "

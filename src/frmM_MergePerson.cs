@@ -9,7 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using static SS_DB;
+using static BririMex.SS_DB;
 
 namespace BririMex
 {
