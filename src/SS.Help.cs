@@ -12,6 +12,12 @@ namespace BririMex
     internal static class SS_Help //SS.Help
     {
         /// <summary>
+        /// The fixed address pinged to test basic connectivity. The environment variable
+        /// BRIRIMEX_PING_ADDRESS replaces it, which runs and tests use to point it at this machine.
+        /// </summary>
+        public static string PingAddress = Environment.GetEnvironmentVariable("BRIRIMEX_PING_ADDRESS") ?? "8.8.8.8";
+
+        /// <summary>
         /// Builds a bit mask: 1 means a network adapter is up, 2 means DNS resolved the help host,
         /// 4 means the fixed IP answered a ping, and 8 means a random web host answered, with one
         /// retry. It returns 1 to use online help and 0 otherwise. The error argument is never set.
@@ -43,7 +49,7 @@ namespace BririMex
             try
             {
                 //testing basic connectivity, not host specific.
-                if (PingSpecifiedIPAddress("8.8.8.8").ToUpper() == "SUCCESS")
+                if (PingSpecifiedIPAddress(PingAddress).ToUpper() == "SUCCESS")
                 {
                     yReturn |= 4;
                 }

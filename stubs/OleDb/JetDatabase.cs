@@ -23,6 +23,9 @@ namespace System.Data.OleDb
                 {
                     cmd.CommandText = strSchema;
                     cmd.ExecuteNonQuery();
+                    // Write-ahead logging lets the program's readers stay open while it writes.
+                    cmd.CommandText = "PRAGMA journal_mode=WAL;";
+                    cmd.ExecuteNonQuery();
                 }
             }
         }

@@ -53,7 +53,7 @@ namespace System.Data.OleDb
             cnn.Open();
             using (SqliteCommand cmd = cnn.CreateCommand())
             {
-                cmd.CommandText = "PRAGMA journal_mode=WAL; PRAGMA busy_timeout=10000;";
+                cmd.CommandText = "PRAGMA busy_timeout=10000;";
                 cmd.ExecuteNonQuery();
             }
             Inner = cnn;
