@@ -455,13 +455,12 @@ namespace BririMex
                 {
                     while (reader.Read())
                     {
-                        // List.Remove drops only the first copy of an ID. If a person was added
-                        // twice, for example by both contributor passes, one subtraction still
-                        // leaves a copy in the list.
+                        // A person may be in the list more than once (found by several
+                        // slots or both contributor passes), so a subtraction removes every copy.
                         if (bIsAdd)
                             lstPersonIDs.Add((Int32)reader["PersonID"]);
                         else
-                            lstPersonIDs.Remove((Int32)reader["PersonID"]);
+                            { Int32 intID = (Int32)reader["PersonID"]; lstPersonIDs.RemoveAll(id => id == intID); }
                     }
                 }
 
@@ -478,7 +477,7 @@ namespace BririMex
                             if (bIsAdd)
                                 lstPersonIDs.Add((Int32)reader["PersonID"]);
                             else
-                                lstPersonIDs.Remove((Int32)reader["PersonID"]);
+                                { Int32 intID = (Int32)reader["PersonID"]; lstPersonIDs.RemoveAll(id => id == intID); }
                         }
                     }
                 }
@@ -513,7 +512,7 @@ namespace BririMex
                         if (bIsAdd)
                             lstPersonIDs.Add((Int32)reader["PersonID"]);
                         else
-                            lstPersonIDs.Remove((Int32)reader["PersonID"]);
+                            { Int32 intID = (Int32)reader["PersonID"]; lstPersonIDs.RemoveAll(id => id == intID); }
                     }
                 }
 
@@ -2437,7 +2436,7 @@ namespace BririMex
                         if (mstrSubgroupType == SS_Subgroups.SubgroupType_Dynamic)
                         {
                             strSQL.Append("SELECT d.SubgroupID, d.LineNumber, d.FieldID, d.OperatorID, d.SearchValue1, d.SearchValue2, ");
-                            strSQL.Append("f.DisplayText AS FieldDisplayText, f.DataTypeID AS FieldDataTypeID, f.IsAggregate AS FieldIsAggregate, f.Category1ID AS FieldCategory1ID, o.OperatorName ");
+                            strSQL.Append("f.DisplayText AS FieldDisplayText, f.DataTypeID AS FieldDataTypeID, f.IsAggregate AS FieldIsAggregate, f.Category1ID AS FieldCategory1ID, f.FieldSQL, o.OperatorName ");
                             // The comma-separated FROM with equality conditions acts as an inner
                             // join. A detail line whose field or operator row is missing is left
                             // out.
@@ -2460,8 +2459,6 @@ namespace BririMex
                                         cls.FieldDataTypeID = (Byte)reader["FieldDataTypeID"];
                                         cls.FieldIsAggregate = (Boolean)reader["FieldIsAggregate"];
                                         cls.FieldCategory1ID = (Int16)reader["FieldCategory1ID"];
-                                        // FieldSQL is not in the SELECT list above, so this reads
-                                        // a column the query does not return.
                                         cls.FieldSQL = reader.ConvertNullToString("FieldSQL");
                                         cls.OperatorID = (Byte)reader["OperatorID"];
                                         cls.OperatorName = reader.ConvertNullToString("OperatorName");

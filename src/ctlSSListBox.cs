@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BririMex
 {
     /// <summary>
-    /// A list box with a caption above it that shows the list's item count.
+    /// A list box of key/value pairs with a caption above it that shows the list's item count.
     /// </summary>
     public class ctlSSListBox : UserControl
     {
@@ -18,7 +18,8 @@ namespace BririMex
         public ctlSSListBox()
         {
             lblCaption = new Label { Dock = DockStyle.Top, Height = 18, Font = new Font("Arial", 8.25F, FontStyle.Bold) };
-            lbxList = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+            // The list holds SS_Data.SS_KeyValuePair items and shows their values.
+            lbxList = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, DisplayMember = SS_Data.SS_KeyValue_ValueName, ValueMember = SS_Data.SS_KeyValue_KeyName };
             lbxList.DoubleClick += (sender, e) => ListBox_DoubleClick?.Invoke(this, e);
             Controls.Add(lbxList);
             Controls.Add(lblCaption);

@@ -72,6 +72,8 @@ internal sealed class TestDb : IDisposable
         return (int)Scalar("SELECT MAX(PersonID) FROM Person");
     }
 
+    public int HouseOf(int personId) { return (int)Scalar("SELECT HouseID FROM Person WHERE PersonID = " + personId); }
+
     public void Dispose()
     {
         try { Directory.Delete(Folder, true); } catch (IOException) { }
