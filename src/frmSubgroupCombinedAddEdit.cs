@@ -485,6 +485,11 @@ namespace BririMex
 			{
 				DialogResult = DialogResult.Cancel;
 			}
+			else if (mbDataHasChanged)
+			{
+				// The designer's Cancel result would close the form although the user declined.
+				DialogResult = DialogResult.None;
+			}
 		}
 
 		private void btnSave_Click(System.Object sender, System.EventArgs e)
@@ -565,7 +570,7 @@ namespace BririMex
 
 		private void btnHelp_Click(System.Object sender, System.EventArgs e)
 		{
-			SS_Help.LaunchHelp(this, SS_Help.HID_Subgroups_StaticAddEdit, SS_Help.WebHelpID_Subgroups_StaticAddEdit, false);
+			SS_Help.LaunchHelp(this, SS_Help.HID_Subgroups_CombinedAddEdit, SS_Help.WebHelpID_Subgroups_CombinedAddEdit, false);
 		}
 
 		private void frmSubgroupCombinedAddEdit_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)

@@ -270,6 +270,11 @@ namespace BririMex
             {
                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
             }
+            else if (mbDataHasChanged)
+            {
+                // The designer's Cancel result would close the form although the user declined.
+                DialogResult = System.Windows.Forms.DialogResult.None;
+            }
         }
 
         private void cboText1_DropDown(object sender, EventArgs e)

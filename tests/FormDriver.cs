@@ -13,21 +13,27 @@ internal static class FormDriver
     public static T Run<T>(Func<T> call, params Action<Form>[] steps)
     {
         Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-        HashSet<Form> seen = new HashSet<Form>();
+        HashSet<Form> seen = new HashSet<Form>(), running = new HashSet<Form>();
         Exception failure = null;
         DateTime deadline = DateTime.Now.AddSeconds(60);
-        Timer timer = new Timer { Interval = 150 };
-        timer.Tick += (s, e) =>
+        EventHandler tick = null;
+        // Mono does not run a timer's Tick again while it is still running, so a step that opens
+        // a dialog starts a fresh timer for that dialog.
+        Func<Timer> newTimer = () => { Timer t = new Timer { Interval = 150 }; t.Tick += tick; return t; };
+        tick = (s, e) =>
         {
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            if (top == null) return;
+            if (top == null || running.Contains(top)) return;
             try
             {
                 if (DateTime.Now > deadline) throw new TimeoutException("A window stayed open: " + top.Text);
-                if (!seen.Contains(top))
+                if (seen.Add(top) && queue.Count > 0)
                 {
-                    seen.Add(top);
-                    if (queue.Count > 0) { timer.Stop(); queue.Dequeue()(top); timer.Start(); return; }
+                    running.Add(top);
+                    Timer nested = newTimer();
+                    nested.Start();
+                    try { queue.Dequeue()(top); } finally { nested.Stop(); nested.Dispose(); running.Remove(top); }
+                    return;
                 }
                 if (queue.Count == 0) top.Close();
             }
@@ -37,6 +43,7 @@ internal static class FormDriver
                 top.Close();
             }
         };
+        Timer timer = newTimer();
         timer.Start();
         try { return call(); }
         finally

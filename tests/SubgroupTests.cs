@@ -246,4 +246,139 @@ public class SubgroupTests
             Assert.Equal(new[] { Cy, Ed }, db.Rows("SELECT PersonID FROM " + tempTable + " ORDER BY PersonID").Select(r => (int)r[0]).ToArray());
         }
     }
+
+    private static string[] Items(ComboBox cbo) { return cbo.Items.Cast<object>().Select(o => cbo.GetItemText(o)).ToArray(); }
+
+    [Fact]
+    public void SelectSubgroupFiltersShowsDetailsAndCountsAndHandsBackTheChoice()
+    {
+        using (TestDb db = Church())
+        {
+            int men = SaveDynamic(db, "Men", 1207, 10, "M");
+            db.Exec("UPDATE Subgroup SET SubgroupCategory = 'General' WHERE SubgroupID = " + men);
+            int helpers = SubgroupTestsStatic(db, "Helpers", Ann, Cy);
+            var combined = new SS_Subgroups.Cls_Subgroup { SubgroupName = "Men or helpers", SubgroupType = SS_Subgroups.SubgroupType_Combined };
+            combined.mlstCombinedSubgroupDetail.Add(new SS_Subgroups.Cls_SubgroupCombinedDetail { StartWithSubgroupID = men, Subgroup1ID = helpers, Subgroup1Action = 1 });
+            var cnn = db.Open();
+            Assert.True(combined.DB_Insert(ref cnn));
+            cnn.Close();
+
+            string[] staticOnly = null, general = null;
+            var details = new System.Collections.Generic.Dictionary<string, string>();
+            int chosen = Show(VelroLor.FORM_SELECT_SUBGROUP, 0, 0, "", f =>
+            {
+                ComboBox type = FormDriver.Find<ComboBox>(f, "cboSubgroupType"), category = FormDriver.Find<ComboBox>(f, "cboSubgroupCategory"), list = FormDriver.Find<ComboBox>(f, "cboSubgroups");
+                Pick(type, "Static");
+                staticOnly = Items(list);
+                Pick(type, SS_UI.Combo_AllItems);
+                Pick(category, "General");
+                general = Items(list);
+                Pick(category, SS_UI.Combo_AllItems);
+                FormDriver.Click(f, "btnDetails");
+                DataGridView grd = FormDriver.Find<DataGridView>(f, "grdSubgroupDetails");
+                foreach (string name in new[] { "Helpers", "Men or helpers", "Men" })
+                {
+                    PickContaining(list, name);
+                    details[name] = grd.Rows.Count + " rows, " + FormDriver.Find<TextBox>(f, "txtPersonCount").Text + " people, " + string.Join("|", grd.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+                }
+                FormDriver.Click(f, "btnOK");
+            });
+            Assert.Contains("Helpers", Assert.Single(staticOnly));
+            Assert.Contains("Men", Assert.Single(general));
+            Assert.Equal("2 rows, 2 people, Jones, Cy|Jones household", details["Helpers"]);
+            Assert.Equal("2 rows, 4 people, Add|Helpers", details["Men or helpers"]);
+            Assert.Equal("1 rows, 3 people, Sex|Equal to|M|", details["Men"]);
+            Assert.Equal(men, chosen);
+        }
+    }
+
+    private static int SubgroupTestsStatic(TestDb db, string name, params int[] people)
+    {
+        var sg = new SS_Subgroups.Cls_Subgroup { SubgroupName = name, SubgroupType = SS_Subgroups.SubgroupType_Static };
+        foreach (int id in people) sg.mlstStaticSubgroupPeople.Add(new SS_Data.SS_KeyValuePair(id, ""));
+        var cnn = db.Open();
+        Assert.True(sg.DB_Insert(ref cnn));
+        cnn.Close();
+        return sg.SubgroupID;
+    }
+
+    [Fact]
+    public void CategoryEditButtonMaintainsTheListAndTheComboShowsIt()
+    {
+        using (TestDb db = Church())
+        {
+            string[] shown = null;
+            int id = Show(VelroLor.FORM_SUBGROUP_STATIC, 0, 0, "", f =>
+            {
+                ctlSSComboBox category = FormDriver.Find<ctlSSComboBox>(f, "cboSubgroupCategory");
+                FormDriver.Click(category, "btnEdit");
+                shown = Items(category.ComboBoxControl);
+                FormDriver.Find<TextBox>(f, "txtSubgroupName").Text = "Youth helpers";
+                category.ComboBoxText = "Youth";
+                Move(f, "ctlSSPossible", "btnAddOne", "Cy");
+                FormDriver.Click(f, "btnSave");
+            }, maintenance =>
+            {
+                Assert.Equal("frmU_ComboItemMaintenance", maintenance.GetType().Name);
+                FormDriver.Find<TextBox>(maintenance, "txtAddItem").Text = "Youth";
+                FormDriver.Click(maintenance, "btnAddItem");
+                FormDriver.Click(maintenance, "btnClose");
+            });
+            Assert.Equal(new[] { "General", "Mailings", "Youth" }, shown);
+            Assert.Equal("Youth", db.Scalar("SELECT SubgroupCategory FROM Subgroup WHERE SubgroupID = " + id));
+            Assert.Equal(3L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM ComboOption WHERE HelpContextID = 9000")));
+        }
+    }
+
+    [Fact]
+    public void HarmlessMistakesGetTheFormsOwnMessages()
+    {
+        using (TestDb db = Church())
+        {
+            Show(VelroLor.FORM_SUBGROUP_DYNAMIC, 0, 0, "", f =>
+            {
+                FormDriver.Click(f, "btnSave");
+                FormDriver.Click(f, "btnAdd");
+                Pick(FormDriver.Find<ListBox>(f, "lboFieldCategory"), "Person");
+                Pick(FormDriver.Find<ListBox>(f, "lboSubgroupFields"), "Last name");
+                Pick(FormDriver.Find<ListBox>(f, "lboOperator"), "Starting with");
+                FormDriver.Click(f, "btnDetailContinue");
+                FormDriver.Find<ComboBox>(f, "cboText1").Text = "Sm";
+                FormDriver.Click(f, "btnDetailContinue");
+                FormDriver.Click(f, "btnSave");
+            });
+            Show(VelroLor.FORM_SUBGROUP_STATIC, 0, 0, "", f => FormDriver.Click(f, "btnSave"));
+            Show(VelroLor.FORM_SUBGROUP_COMBINED, 0, 0, "", f => FormDriver.Click(f, "btnSave"));
+            Assert.Equal(new[] {
+                "A dynamic subgroup must have at least one line of detail.",
+                "Please enter a search value.",
+                "Please enter a name for this subgroup.",
+                "Please enter a name for this subgroup.",
+                "Please enter a name for this subgroup." }, db.Messages);
+            Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Subgroup")));
+        }
+    }
+
+    [Theory]
+    [InlineData(VelroLor.FORM_SUBGROUP_DYNAMIC)]
+    [InlineData(VelroLor.FORM_SUBGROUP_COMBINED)]
+    [InlineData(VelroLor.FORM_SUBGROUP_STATIC)]
+    public void CancelKeepsTheFormOpenWhenTheUserWillNotDiscard(int form)
+    {
+        using (TestDb db = Church())
+        {
+            DialogResult afterNo = DialogResult.Abort;
+            int result = Show(form, 0, 0, "", f =>
+            {
+                FormDriver.Find<TextBox>(f, "txtSubgroupName").Text = "Unsaved";
+                db.Answer = DialogResult.No;
+                FormDriver.Click(f, "btnCancel");
+                afterNo = f.DialogResult;
+                db.Answer = DialogResult.Yes;
+                FormDriver.Click(f, "btnCancel");
+            });
+            Assert.Equal(DialogResult.None, afterNo);
+            Assert.Equal(0, result);
+        }
+    }
 }
