@@ -43,7 +43,7 @@ namespace BririMex
             {
                 // intASTListType is compared with SS_Combo codes, not eListType values. Callers
                 // pass the combo option ID of the list type.
-                if (intASTListType == (short)SS_Combo.AST_Activity)
+                if (intASTListType == SS_Combo.AST_Activity)
                 {
                     // A RadioButton raises CheckedChanged only when its value changes. The
                     // designer already checks this button, so it is cleared and set again to make
@@ -51,11 +51,11 @@ namespace BririMex
                     this.rdoListTypeActivity.Checked = false;
                     this.rdoListTypeActivity.Checked = true;
                 }
-                else if (intASTListType == (short)SS_Combo.AST_Skill)
+                else if (intASTListType == SS_Combo.AST_Skill)
                 {
                     this.rdoListTypeSkills.Checked = true;
                 }
-                else if (intASTListType == (short)SS_Combo.AST_Training)
+                else if (intASTListType == SS_Combo.AST_Training)
                 {
                     this.rdoListTypeTraining.Checked = true;
                 }
@@ -537,6 +537,8 @@ namespace BririMex
                 }
                 else if ((this.msiWhoListType != -1) && (strObjName != string.Empty))
                 {
+                    // The other list may be of another type than the edited list.
+                    SS_Subgroups.SetASTListDBObjectNames(this.msiWhoListType, ref strObjName, ref fListName, ref fListCategory);
                     sbSQL.Append("AND EXISTS (SELECT PersonID FROM " + strObjName + " AS l WHERE (l.PersonID = n.PersonID)");
                     if (this.mstrWhoListName.Length > 0)
                     {

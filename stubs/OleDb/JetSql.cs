@@ -126,11 +126,11 @@ namespace System.Data.OleDb
             return i >= 0 && i < tokens.Count ? tokens[i] : null;
         }
 
-        /// <summary>Index of the next token that is not white space, or -1.</summary>
+        /// <summary>Index of the next token that is neither white space nor blanked out, or -1.</summary>
         private static int Next(List<Token> tokens, int i, int step)
         {
             for (i += step; i >= 0 && i < tokens.Count; i += step)
-                if (!(tokens[i].Kind == Kind.Other && char.IsWhiteSpace(tokens[i].Text[0]))) return i;
+                if (tokens[i].Text.Length > 0 && !(tokens[i].Kind == Kind.Other && char.IsWhiteSpace(tokens[i].Text[0]))) return i;
             return -1;
         }
 
