@@ -532,7 +532,7 @@ namespace BririMex
         /// Int count. Nothing checks that ChildrenLiving does not exceed it, or that either is
         /// non-negative.
         /// </summary>
-        public int NumberofChildren
+        public int NumberOfChildren
         {
             get
             {
@@ -1396,7 +1396,7 @@ namespace BririMex
         }
 
         /// <summary>
-        /// Byte count, 0 to 255, stored apart from NumberofChildren. A copy from the int side needs
+        /// Byte count, 0 to 255, stored apart from NumberOfChildren. A copy from the int side needs
         /// a cast that wraps above 255.
         /// </summary>
         public byte NumberOfChildren2

@@ -27,6 +27,8 @@ namespace BririMex
         /// as the kept person, so these must stay 0 and 1.
         /// </summary>
         public byte mbytSourceRecord = 0;
+        /// <summary>Deletes the source's single-person envelope once the merge is confirmed.</summary>
+        private string mstrDeleteSourceEnvelopeSQL = string.Empty;
         public byte mbytReceivingRecord = 1;
 
         public frmM_MergePerson(string xmlAppInfo, string strUserID)
@@ -293,8 +295,8 @@ namespace BririMex
                 {
                     cnn.Open();
                     this.AssignDataFieldsToObjects(cnn);
-                    // This check can delete the source's single-person envelope before any
-                    // confirmation.
+                    // This check marks the source's single-person envelope for deletion when
+                    // the merge runs.
                     bCanBeMerged = this.CheckIfSourcePersonHasAnEnvelopeInContributions(cnn);
 
                 }
@@ -513,16 +515,17 @@ namespace BririMex
 
         /// <summary>
         /// This decides, as far as envelopes go, whether the source may be merged, and it may
-        /// delete a Contributor row on the way. The first Contributor row that mentions the source
+        /// mark a Contributor row for deletion. The first Contributor row that mentions the source
         /// decides the result. If the source is Person2 on any envelope, the result is false. If
         /// the source is Person1 with a partner, the result is false. If the source is Person1
         /// alone, the result is true only when no contribution, summary, recurring offering, pledge
-        /// or offering uses that envelope, and then the envelope row is deleted first. If no row
+        /// or offering uses that envelope, and then the envelope row is deleted when the merge runs. If no row
         /// mentions the source, the result is true.
         /// </summary>
         public bool CheckIfSourcePersonHasAnEnvelopeInContributions(OleDbConnection cnn)
         {
             bool bAllowCombination = true;
+            this.mstrDeleteSourceEnvelopeSQL = string.Empty;
             try
             {
                 StringBuilder strbPerson = new StringBuilder();
@@ -578,10 +581,9 @@ namespace BririMex
                                     }
                                 }
                             }
-                            // This delete happens before SanityCheckBeforeMergeOccurs asks for
-                            // confirmation.
-                            OleDbCommand cmdDeleteEnvelope = new OleDbCommand("DELETE * FROM Contributor WHERE Person1ID = " + rdr1["Person1ID"].ToString(), cnn);
-                            cmdDeleteEnvelope.ExecuteNonQuery();
+                            // The envelope is deleted by UpdateMain, once the user has confirmed
+                            // the merge.
+                            this.mstrDeleteSourceEnvelopeSQL = "DELETE * FROM Contributor WHERE Person1ID = " + rdr1["Person1ID"].ToString();
                             return bContributionMatch;
                         }
                         else if ((rdr1["Person1ID"].ToString() == this.marrPersonArray[this.mbytSourceRecord].PersonID.ToString() && int.Parse(rdr1["Person2ID"].ToString()) > 0)) // person has a joint envelope, deny combination
@@ -766,6 +768,8 @@ namespace BririMex
                 using (OleDbConnection cnn = new OleDbConnection(this.mstrConnectionString))
                 {
                     cnn.Open();
+                    if (this.mstrDeleteSourceEnvelopeSQL.Length > 0)
+                        new OleDbCommand(this.mstrDeleteSourceEnvelopeSQL, cnn).ExecuteNonQuery();
                     // UpdatePerson runs first and also hides the source and writes the audit
                     // entry.
                     this.UpdatePerson(lstColumnNames, arrProperties, cnn);
@@ -833,14 +837,9 @@ namespace BririMex
                             else
                             {
                                 // NoteID is never written by the generic UPDATE below; the two
-                                // notes are merged by CombineNoteFields instead.
+                                // notes are merged once by CombineNoteFields after the loop.
                                 if (fieldName == SS_DB.F_Person_NoteID)
                                 {
-                                    StringBuilder strbPersonReceivingNoteID = new StringBuilder();
-                                    strbPersonReceivingNoteID.Append("SELECT NoteID FROM " + SS_DB.T_Person + " WHERE PersonID = " + this.marrPersonArray[this.mbytReceivingRecord].PersonID.ToString());
-                                    StringBuilder strbPersonSourceNoteID = new StringBuilder();
-                                    strbPersonSourceNoteID.Append("SELECT NoteID FROM " + SS_DB.T_Person + " WHERE PersonID = " + this.marrPersonArray[this.mbytSourceRecord].PersonID.ToString());
-                                    this.CombineNoteFields(cnn, strbPersonReceivingNoteID.ToString(), strbPersonSourceNoteID.ToString(), SS_DB.T_Person);
                                     continue;
                                 }
                                 // These fields keep the kept person's value. A source value of "0"
@@ -942,8 +941,7 @@ namespace BririMex
                 strbSQLCommandPersonReceivingNoteID.Append("SELECT NoteID FROM " + SS_DB.T_Person + " WHERE PersonID = " + this.marrPersonArray[this.mbytReceivingRecord].PersonID.ToString());
                 StringBuilder strbSQLCommandPersonSourceNoteID = new StringBuilder();
                 strbSQLCommandPersonSourceNoteID.Append("SELECT NoteID FROM " + SS_DB.T_Person + " WHERE PersonID = " + this.marrPersonArray[this.mbytSourceRecord].PersonID.ToString());
-                // The person-row note merge also runs here, after the loop, whether or not the
-                // NoteID property was handled above.
+                // The person-row note merge runs here, once, after the loop.
                 this.CombineNoteFields(cnn, strbSQLCommandPersonReceivingNoteID.ToString(), strbSQLCommandPersonSourceNoteID.ToString(), SS_DB.T_Person);
 
 
