@@ -18,7 +18,7 @@ namespace BririMex
         /// One user's details and rights. A rights getter returns true when its own flag is set or
         /// when a higher flag grants it.
         /// </summary>
-        public class Cls_UserDetail
+        public class Cls_UserDetail : ISSToDotNetUserInfo
         {
             #region --Members--
 

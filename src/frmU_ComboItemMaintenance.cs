@@ -124,9 +124,9 @@ namespace BririMex
          //------------------------------------------------------------------
         private bool DeleteComboItem(int intComboID, string strItemToDelete)
         {
-            // Returns true only if opening, deleting and closing all finish without an exception.
-            // Any exception is reported through ProcessError and gives false, so the caller leaves
-            // the listbox entry in place.
+            // Returns true only if the delete succeeds. A failure is reported (by DB_Delete or
+            // through ProcessError here) and gives false, so the caller leaves the listbox entry in
+            // place.
             try{
                 //set hour glass
                 Cursor.Current = Cursors.WaitCursor;
@@ -141,10 +141,11 @@ namespace BririMex
                 //execute delete
                 OleDbConnection oleConnection = new OleDbConnection(mstrConnectionString);
                 oleConnection.Open();
-                clsItem.DB_Delete(ref oleConnection);
+                // DB_Delete reports its own errors and returns false.
+                bool bDeleted = clsItem.DB_Delete(ref oleConnection);
                 oleConnection.Close();
 
-                return true;
+                return bDeleted;
 
             }catch(Exception myEx){
 	            
@@ -242,10 +243,11 @@ namespace BririMex
                 //execute insert
                 OleDbConnection oleConnection = new OleDbConnection(mstrConnectionString);
                 oleConnection.Open();
-                clsItem.DB_Insert(ref oleConnection);
+                // DB_Insert reports its own errors and returns false.
+                bool bInserted = clsItem.DB_Insert(ref oleConnection);
                 oleConnection.Close();
 
-                return true;
+                return bInserted;
 
             }catch(Exception myEx){
 	            

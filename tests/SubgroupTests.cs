@@ -124,7 +124,7 @@ public class SubgroupTests
         return lst.ListBoxControl.Items.Cast<SS_Data.SS_KeyValuePair>().Select(kv => kv.Value.Split(',')[1].Trim()).OrderBy(x => x).ToArray();
     }
 
-    private static void Move(Form f, string list, string button, string first)
+    internal static void Move(Form f, string list, string button, string first)
     {
         ListBox lbo = List(f, list).ListBoxControl;
         lbo.ClearSelected();
@@ -247,7 +247,7 @@ public class SubgroupTests
         }
     }
 
-    private static string[] Items(ComboBox cbo) { return cbo.Items.Cast<object>().Select(o => cbo.GetItemText(o)).ToArray(); }
+    internal static string[] Items(ComboBox cbo) { return cbo.Items.Cast<object>().Select(o => cbo.GetItemText(o)).ToArray(); }
 
     [Fact]
     public void SelectSubgroupFiltersShowsDetailsAndCountsAndHandsBackTheChoice()
@@ -300,34 +300,6 @@ public class SubgroupTests
         Assert.True(sg.DB_Insert(ref cnn));
         cnn.Close();
         return sg.SubgroupID;
-    }
-
-    [Fact]
-    public void CategoryEditButtonMaintainsTheListAndTheComboShowsIt()
-    {
-        using (TestDb db = Church())
-        {
-            string[] shown = null;
-            int id = Show(VelroLor.FORM_SUBGROUP_STATIC, 0, 0, "", f =>
-            {
-                ctlSSComboBox category = FormDriver.Find<ctlSSComboBox>(f, "cboSubgroupCategory");
-                FormDriver.Click(category, "btnEdit");
-                shown = Items(category.ComboBoxControl);
-                FormDriver.Find<TextBox>(f, "txtSubgroupName").Text = "Youth helpers";
-                category.ComboBoxText = "Youth";
-                Move(f, "ctlSSPossible", "btnAddOne", "Cy");
-                FormDriver.Click(f, "btnSave");
-            }, maintenance =>
-            {
-                Assert.Equal("frmU_ComboItemMaintenance", maintenance.GetType().Name);
-                FormDriver.Find<TextBox>(maintenance, "txtAddItem").Text = "Youth";
-                FormDriver.Click(maintenance, "btnAddItem");
-                FormDriver.Click(maintenance, "btnClose");
-            });
-            Assert.Equal(new[] { "General", "Mailings", "Youth" }, shown);
-            Assert.Equal("Youth", db.Scalar("SELECT SubgroupCategory FROM Subgroup WHERE SubgroupID = " + id));
-            Assert.Equal(3L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM ComboOption WHERE HelpContextID = 9000")));
-        }
     }
 
     [Fact]
