@@ -33,6 +33,13 @@ namespace BririMex
             }
         }
 
+        /// <summary>An outside address or similar setting: the environment variable when set, else the default.</summary>
+        public static string Setting(string strVariable, string strDefault)
+        {
+            string strValue = Environment.GetEnvironmentVariable(strVariable);
+            return string.IsNullOrEmpty(strValue) ? strDefault : strValue;
+        }
+
         public static string INIPathAndName
         {
             get { return Path.Combine(AppDataFolder, "BririMex.ini"); }

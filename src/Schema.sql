@@ -2,7 +2,7 @@
 -- stand-in of the Jet provider (stubs/OleDb). Text compares without case, as in Jet; yes/no
 -- columns hold -1 and 0; dates are ISO text. The views stand for the Access saved queries.
 
--- One row; DatabaseID is the database GUID, also the note-encryption key.
+-- One row; DatabaseID is the database GUID as 32 hex digits, also the note-encryption key.
 CREATE TABLE [Version] (
   DatabaseID TEXT(50) COLLATE NOCASE,
   VersionNumber TEXT(20) COLLATE NOCASE
@@ -634,7 +634,7 @@ CREATE VIEW PledgeListQ AS
   FROM Contributor INNER JOIN Pledge ON Pledge.Person1ID = Contributor.Person1ID;
 
 -- Rows without which the jobs cannot run.
-INSERT INTO [Version] (DatabaseID, VersionNumber) VALUES (upper(hex(randomblob(4)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(6))), '1.0');
+INSERT INTO [Version] (DatabaseID, VersionNumber) VALUES (lower(hex(randomblob(16))), '1.0');
 INSERT INTO UserSecurity (UserID, FirstName, LastName, IsActive) VALUES ('ADMIN', 'System', 'Administrator', -1);
 INSERT INTO SubgroupFieldCategory (CategoryID, CategoryName) VALUES (100, 'Person'), (110, 'Household'), (150, 'Activities, skills and training'), (160, 'Visitation'), (200, 'Attendance'), (300, 'Contributions');
 INSERT INTO SubgroupOperator (OperatorID, OperatorName) VALUES (10, 'Equal to'), (11, 'Starting with'), (12, 'Ending with'), (13, 'Containing'), (15, 'Greater than'), (20, 'Less than'), (25, 'Between'), (30, 'Not equal to'), (31, 'Not starting with'), (32, 'Not ending with'), (33, 'Not containing'), (35, 'Not between'), (40, 'Is blank'), (45, 'Is not blank');

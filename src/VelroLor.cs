@@ -1,6 +1,12 @@
 using System;
 using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace BririMex
 {
@@ -122,6 +128,128 @@ namespace BririMex
         public string CreateNewGuid() { return Guid.NewGuid().ToString(); }
         public string GetMachineName() { return Environment.MachineName; }
         public string GetUserName() { return Environment.UserName; }
+        #endregion
+
+        #region Online giving (Vanco)
+        /// <summary>Addresses of the giving service; the environment variables point runs and tests elsewhere.</summary>
+        internal static string VancoURL { get { return SS_System.Setting("BRIRIMEX_VANCO_URL", "https://giving.example/vanco/ws"); } }
+        internal static string VancoTestURL { get { return SS_System.Setting("BRIRIMEX_VANCO_TEST_URL", "https://giving-test.example/vanco/ws"); } }
+
+        /// <summary>Logs in and returns the session ID; "" with the reason in strErrorMsg on failure.</summary>
+        public string VancoGetSessionID(string strUserID, string strPassword, out string strErrorMsg, bool bIsTest)
+        {
+            XElement response = VancoRequest("Login", null, bIsTest, out strErrorMsg, new XElement("UserID", strUserID), new XElement("Password", strPassword));
+            return response == null ? string.Empty : (string)response.Element("SessionID") ?? string.Empty;
+        }
+
+        /// <summary>The fund history XML of a client for a date range (yyyy-MM-dd); "" on failure.</summary>
+        public string VancoGetFundHistory(string strClientID, string strSessionID, string strFromDate, string strToDate, out string strErrorMsg, bool bIsTest)
+        {
+            XElement response = VancoRequest("EFTFundHistory", strSessionID, bIsTest, out strErrorMsg,
+                new XElement("ClientID", strClientID), new XElement("FromDate", strFromDate), new XElement("ToDate", strToDate));
+            return response == null ? string.Empty : response.ToString();
+        }
+
+        /// <summary>One offering a fund line of each transaction in the fund history XML.</summary>
+        public VancoOfferingCollection VancoLoadOfferingsFromXML(string strXML, out string strErrorMsg)
+        {
+            strErrorMsg = string.Empty;
+            VancoOfferingCollection offerings = new VancoOfferingCollection();
+            try
+            {
+                XElement transactions = XElement.Parse(strXML).DescendantsAndSelf("Transactions").FirstOrDefault();
+                if (transactions == null) { strErrorMsg = "The XML holds no fund history."; return offerings; }
+                foreach (XElement t in transactions.Elements("Transaction"))
+                    foreach (XElement f in t.Descendants("Fund"))
+                        offerings.Add(new VancoOffering
+                        {
+                            TransactionRef = (string)t.Element("TransactionRef"),
+                            CustomerRef = (string)t.Element("CustomerRef"),
+                            CustomerName = (string)t.Element("CustomerName"),
+                            ProcessDate = DateTime.ParseExact((string)t.Element("ProcessDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture),
+                            FundID = (string)f.Element("FundID"),
+                            FundName = (string)f.Element("FundName"),
+                            Amount = decimal.Parse((string)f.Element("FundAmount"), CultureInfo.InvariantCulture)
+                        });
+            }
+            catch (Exception ex)
+            {
+                strErrorMsg = ex.Message;
+            }
+            return offerings;
+        }
+
+        /// <summary>
+        /// Sends one request and returns its Response element, or null with the service's errors
+        /// (held as VancoErrors) or the failure in strErrorMsg.
+        /// </summary>
+        private static XElement VancoRequest(string strType, string strSessionID, bool bIsTest, out string strErrorMsg, params XElement[] vars)
+        {
+            XElement auth = new XElement("Auth", new XElement("RequestType", strType), new XElement("RequestTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+            if (strSessionID != null) auth.Add(new XElement("SessionID", strSessionID));
+            XElement request = new XElement("VancoWS", auth, new XElement("Request", new XElement("RequestVars", vars)));
+            string strStatus = string.Empty;
+            string strAnswer = HttpCall("POST", bIsTest ? VancoTestURL : VancoURL, request.ToString(), null, ref strStatus);
+            if (strStatus != "200") { strErrorMsg = strAnswer; return null; }
+            XElement response = XElement.Parse(strAnswer).Element("Response");
+            VancoErrorCollection errors = new VancoErrorCollection();
+            foreach (XElement e in response.Descendants("Error"))
+                errors.Add(new VancoError { ErrorCode = (string)e.Element("ErrorCode"), ErrorMessage = (string)e.Element("ErrorDescription") });
+            strErrorMsg = string.Join("; ", errors.GetEnumerator().Cast<VancoError>().Select(e => e.ErrorCode + ": " + e.ErrorMessage));
+            return errors.Count() > 0 ? null : response;
+        }
+        #endregion
+
+        #region Unite people sync
+        /// <summary>
+        /// One person (intPersonID above 0) or all people stored under the token, as the service's
+        /// XML. strReturnCode is the HTTP status, or -1 when the service does not answer.
+        /// </summary>
+        public string UniteGetPeople(string strUniteURL, string strUniteToken, int intPersonID, ref string strReturnCode)
+        {
+            return HttpCall("GET", strUniteURL.TrimEnd('/') + "/people" + (intPersonID > 0 ? "?id=" + intPersonID : ""), null, strUniteToken, ref strReturnCode);
+        }
+
+        /// <summary>Puts the people in strData (the service's XML) under the token.</summary>
+        public string UnitePutPeople(string strUniteURL, string strUniteToken, string strData, ref string strReturnCode)
+        {
+            return HttpCall("PUT", strUniteURL.TrimEnd('/') + "/people", strData, strUniteToken, ref strReturnCode);
+        }
+
+        /// <summary>
+        /// Sends one request and returns the answer's text. strStatus gets the HTTP status, or -1
+        /// with the error text as the answer when nothing answers.
+        /// </summary>
+        private static string HttpCall(string strMethod, string strURL, string strBody, string strBearerToken, ref string strStatus)
+        {
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(strURL);
+                request.Method = strMethod;
+                request.Timeout = 30000;
+                if (!string.IsNullOrEmpty(strBearerToken)) request.Headers["Authorization"] = "Bearer " + strBearerToken;
+                if (strBody != null)
+                {
+                    byte[] data = Encoding.UTF8.GetBytes(strBody);
+                    request.ContentType = "text/xml; charset=utf-8";
+                    using (Stream s = request.GetRequestStream()) s.Write(data, 0, data.Length);
+                }
+                HttpWebResponse response;
+                try { response = (HttpWebResponse)request.GetResponse(); }
+                catch (WebException wex) when (wex.Response != null) { response = (HttpWebResponse)wex.Response; }
+                using (response)
+                using (StreamReader rdr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                {
+                    strStatus = ((int)response.StatusCode).ToString();
+                    return rdr.ReadToEnd();
+                }
+            }
+            catch (Exception ex)
+            {
+                strStatus = "-1";
+                return ex.Message;
+            }
+        }
         #endregion
 
         #region Nested classes
