@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -128,6 +129,126 @@ namespace BririMex
         public string CreateNewGuid() { return Guid.NewGuid().ToString(); }
         public string GetMachineName() { return Environment.MachineName; }
         public string GetUserName() { return Environment.UserName; }
+        #endregion
+
+        #region Call lists (MemberCaller)
+        /// <summary>
+        /// The call-list service's address, its web site and this program's agent key there; the
+        /// environment variables point runs and tests elsewhere.
+        /// </summary>
+        internal static string MemberCallerURL { get { return SS_System.Setting("BRIRIMEX_MEMBERCALLER_URL", "https://api.callers.example/tellblast"); } }
+        internal static string MemberCallerAgentKey { get { return SS_System.Setting("BRIRIMEX_MEMBERCALLER_AGENT_KEY", string.Empty); } }
+
+        public string GetMemberCallerWebSiteURL()
+        {
+            return SS_System.Setting("BRIRIMEX_MEMBERCALLER_SITE", "https://www.callers.example/");
+        }
+
+        /// <summary>Adds the contact and hands back a new one for the next, as the ref allows.</summary>
+        public void AddContactToCollection(ref MemberCallerContact obj1, ref MemberCallerContactCollection obj2)
+        {
+            if (obj2 == null) obj2 = new MemberCallerContactCollection();
+            obj2.Add(obj1);
+            obj1 = new MemberCallerContact();
+        }
+
+        public void ClearCollection(ref MemberCallerContactCollection objColl)
+        {
+            objColl = new MemberCallerContactCollection();
+        }
+
+        /// <summary>Takes out the characters the service does not accept: markup characters and control characters.</summary>
+        public string StripIllegalMemberCallerChars(string strInput)
+        {
+            return new string((strInput ?? string.Empty).Where(c => !char.IsControl(c) && "<>&\"'".IndexOf(c) < 0).ToArray());
+        }
+
+        public string BuildCallListNamesXML(string strListID, string strListName, string strListDesc, ref MemberCallerContactCollection objContacts)
+        {
+            XElement list = new XElement("CallList", new XElement("ListID", strListID),
+                new XElement("ListName", StripIllegalMemberCallerChars(strListName)), new XElement("ListDescription", StripIllegalMemberCallerChars(strListDesc)),
+                new XElement("Contacts", objContacts.GetEnumerator().Cast<MemberCallerContact>().Select(c => new XElement("Contact",
+                    new XElement("PhoneNumber", StripIllegalMemberCallerChars(c.PhoneNumber)), new XElement("Description", StripIllegalMemberCallerChars(c.Description))))));
+            return list.ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>The request the service takes: agent key, user account, method and the inner XML as its data.</summary>
+        public string BuildTellBlastRequestWrapper(string strAgentKey, string strUA, string strMethod, string strInnerXml)
+        {
+            XElement data = new XElement("Data");
+            if (!string.IsNullOrEmpty(strInnerXml)) data.Add(XElement.Parse(strInnerXml));
+            return new XElement("Request", new XElement("AgentKey", strAgentKey), new XElement("UserAccount", strUA), new XElement("Method", strMethod), data).ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>Fills two parallel arrays from the answer's errors; true when there are any.</summary>
+        public bool ParseErrorCodes(string strXml, ref string[] strErrorCode, ref string[] strErrorText)
+        {
+            try
+            {
+                XElement[] errors = XElement.Parse(strXml).Descendants("Error").ToArray();
+                strErrorCode = errors.Select(e => (string)e.Element("Code") ?? string.Empty).ToArray();
+                strErrorText = errors.Select(e => (string)e.Element("Text") ?? string.Empty).ToArray();
+            }
+            catch (Exception ex)
+            {
+                strErrorCode = new[] { "-1" };
+                strErrorText = new[] { ex.Message };
+            }
+            return strErrorCode.Length > 0;
+        }
+
+        /// <summary>Sends one request; the answer's text, or the failure's.</summary>
+        private string MemberCallerCall(string strUA, string strMethod, string strInnerXml)
+        {
+            string strStatus = string.Empty;
+            return HttpCall("POST", MemberCallerURL, BuildTellBlastRequestWrapper(MemberCallerAgentKey, strUA, strMethod, strInnerXml), null, ref strStatus);
+        }
+
+        /// <summary>The answer's Response element, or null when it holds errors or is not XML.</summary>
+        private XElement MemberCallerAnswer(string strAnswer)
+        {
+            string[] codes = null, texts = null;
+            return ParseErrorCodes(strAnswer, ref codes, ref texts) ? null : XElement.Parse(strAnswer);
+        }
+
+        public void GetCallLists(string strUA, ref MemberCallerCallListCollection objCallLists)
+        {
+            objCallLists = new MemberCallerCallListCollection();
+            XElement answer = MemberCallerAnswer(MemberCallerCall(strUA, "GetCallLists", null));
+            if (answer == null) return;
+            foreach (XElement l in answer.Descendants("CallList"))
+                objCallLists.Add(new MemberCallerCallList { ListID = (string)l.Element("ListID"), ListName = (string)l.Element("ListName"), ListDescription = (string)l.Element("ListDescription"), ListSize = (string)l.Element("ListSize") });
+        }
+
+        /// <summary>Sends the list with its contacts; returns the service's answer (the new ListID, or its errors).</summary>
+        public string SendCallLists(string strUA, string strListID, string strListName, string strListDesc, ref MemberCallerContactCollection objContacts)
+        {
+            string strAnswer = MemberCallerCall(strUA, "SendCallList", BuildCallListNamesXML(strListID, strListName, strListDesc, ref objContacts));
+            XElement answer = MemberCallerAnswer(strAnswer);
+            return answer == null ? strAnswer : (string)answer.Element("ListID");
+        }
+
+        public bool DeleteCallList(string strUA, string strMCListID)
+        {
+            return MemberCallerAnswer(MemberCallerCall(strUA, "DeleteCallList", new XElement("ListID", strMCListID).ToString())) != null;
+        }
+
+        public void GetUserAccountInfo(string strUA, ref MemberCallerAccountInfo objAcct)
+        {
+            objAcct = new MemberCallerAccountInfo();
+            XElement a = MemberCallerAnswer(MemberCallerCall(strUA, "GetUserAccountInfo", null))?.Element("Account");
+            if (a == null) return;
+            foreach (PropertyInfo prop in typeof(MemberCallerAccountInfo).GetProperties())
+                prop.SetValue(objAcct, (string)a.Element(prop.Name) ?? string.Empty, null);
+        }
+
+        public void GetUserAccountStatus(string strUA, ref string strPurchased, ref string strUsed, ref string strBalance)
+        {
+            XElement answer = MemberCallerAnswer(MemberCallerCall(strUA, "GetUserAccountStatus", null));
+            strPurchased = (string)answer?.Element("Purchased") ?? string.Empty;
+            strUsed = (string)answer?.Element("Used") ?? string.Empty;
+            strBalance = (string)answer?.Element("Balance") ?? string.Empty;
+        }
         #endregion
 
         #region Online giving (Vanco)

@@ -69,4 +69,53 @@ public class OutsideServiceTests
             Assert.NotEqual("", error);
         }
     }
+
+    [Fact]
+    public void CallListIsSentListedCountedAndDeletedAndAnUnknownAccountIsRefused()
+    {
+        using (MemberCallerService calls = new MemberCallerService("agent-7").AddAccount("ua1", "Pat", "Church", 50))
+        {
+            calls.Start();
+            Environment.SetEnvironmentVariable("BRIRIMEX_MEMBERCALLER_URL", calls.Address);
+            Environment.SetEnvironmentVariable("BRIRIMEX_MEMBERCALLER_AGENT_KEY", "agent-7");
+            VelroLor ext = new VelroLor();
+            VelroLor.MemberCallerContactCollection contacts = null;
+            VelroLor.MemberCallerContact contact = new VelroLor.MemberCallerContact { PhoneNumber = "2175550101", Description = "Ann <Smith> & \"family\"" };
+            ext.AddContactToCollection(ref contact, ref contacts);
+            contact.PhoneNumber = "2175550102";
+            contact.Description = "Bob Jones";
+            ext.AddContactToCollection(ref contact, ref contacts);
+            Assert.Equal(2, contacts.Count());
+
+            string listID = ext.SendCallLists("ua1", "", "Choir reminder", "Practice moved", ref contacts);
+            Assert.Equal("1", listID);
+            Assert.Equal("Ann Smith  family", calls.Accounts["ua1"].Lists[0].Descendants("Description").First().Value);
+
+            VelroLor.MemberCallerCallListCollection lists = null;
+            ext.GetCallLists("ua1", ref lists);
+            Assert.True(lists.MoveNext());
+            var list = (VelroLor.MemberCallerCallList)lists.Current;
+            Assert.Equal("1|Choir reminder|Practice moved|2", list.ListID + "|" + list.ListName + "|" + list.ListDescription + "|" + list.ListSize);
+            Assert.False(lists.MoveNext());
+
+            string purchased = "", used = "", balance = "";
+            ext.GetUserAccountStatus("ua1", ref purchased, ref used, ref balance);
+            Assert.Equal("50/2/48", purchased + "/" + used + "/" + balance);
+            VelroLor.MemberCallerAccountInfo acct = null;
+            ext.GetUserAccountInfo("ua1", ref acct);
+            Assert.Equal("Pat Church 62701", acct.FirstName + " " + acct.LastName + " " + acct.Zip);
+
+            Assert.True(ext.DeleteCallList("ua1", listID));
+            ext.GetCallLists("ua1", ref lists);
+            Assert.Equal(0, lists.Count());
+
+            string answer = ext.SendCallLists("nobody", "", "x", "", ref contacts);
+            string[] codes = null, texts = null;
+            Assert.True(ext.ParseErrorCodes(answer, ref codes, ref texts));
+            Assert.Equal("102: Unknown user account", codes[0] + ": " + texts[0]);
+            Assert.False(ext.DeleteCallList("nobody", "1"));
+            ext.ClearCollection(ref contacts);
+            Assert.Equal(0, contacts.Count());
+        }
+    }
 }
