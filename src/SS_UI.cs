@@ -62,10 +62,18 @@ namespace BririMex
         #endregion
 
         #region Errors
-        /// <summary>Shows an error caught in a form's handler; the handler then goes on.</summary>
+        /// <summary>
+        /// Shows an error caught in a form's handler; the handler then goes on. When the host's
+        /// app info names the church database, the error is also reported to the web service.
+        /// </summary>
         public static void ProcessErrorDotNet(ref string xmlAppInfo, Form frm, Exception ex, string strExtra, string strClassName, string strMethodName, int intTraceNumber = 0, string strExtraData = "")
         {
             ShowError(ex, strClassName, strMethodName, intTraceNumber);
+            if ((xmlAppInfo ?? string.Empty).Contains("<ChurchDatabaseGuid>"))
+            {
+                string strVersionWithFix = string.Empty, strError = string.Empty;
+                new SSWebTools().InsertSSErrorFromAppInfo(xmlAppInfo, DateTime.Now, ex.GetType().Name, ex.Message, strClassName, strMethodName, intTraceNumber, strExtraData, ref strVersionWithFix, ref strError);
+            }
         }
 
         /// <summary>Shows an error of code that is not a form; the caller returns its failure value.</summary>

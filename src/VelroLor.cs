@@ -131,6 +131,40 @@ namespace BririMex
         public string GetUserName() { return Environment.UserName; }
         #endregion
 
+        #region The maker's web service (hand on to SSWebTools)
+        public short W_CustomerAccountNotFound { get { return SSWebTools.W_CUSTOMER_ACCOUNT_NOT_FOUND; } }
+        public short W_DatabaseAlreadyRegistered { get { return SSWebTools.W_DATABASE_ALREADY_REGISTERED; } }
+        public short W_DatabaseFoundUnderDifferentAccount { get { return SSWebTools.W_DATABASE_FOUND_UNDER_DIFFERENT_ACCOUNT; } }
+        public short W_Failed { get { return SSWebTools.W_FAILED; } }
+        public short W_Success { get { return SSWebTools.W_SUCCESS; } }
+        public short W_SupportActive { get { return SSWebTools.W_SUPPORT_ACTIVE; } }
+        public short W_SupportContractNotFound { get { return SSWebTools.W_SUPPORT_CONTRACT_NOT_FOUND; } }
+        public short W_SupportExpired { get { return SSWebTools.W_SUPPORT_EXPIRED; } }
+        public short W_TooManyActiveDatabases { get { return SSWebTools.W_TOO_MANY_ACTIVE_DATABASES; } }
+
+        public int Web_ActivateDatabase(string strCustomerWebToken, string strDatabaseWebToken, ref string strError) { return new SSWebTools().ActivateDatabase(strCustomerWebToken, strDatabaseWebToken, ref strError); }
+        public int Web_CanCustomerDownloadThisProductVersion(string strRaldeNor, string strCustomerWebToken, int intProductType, string strVersionNumber, ref string strError) { return new SSWebTools().CanCustomerDownloadThisProductVersion(strRaldeNor, strCustomerWebToken, intProductType, strVersionNumber, ref strError); }
+        public int Web_CheckDatabaseStatus(string strCustomerWebToken, string strDatabaseWebToken, ref bool bIsInactive, ref string strError) { return new SSWebTools().CheckDatabaseStatus(strCustomerWebToken, strDatabaseWebToken, ref bIsInactive, ref strError); }
+        public int Web_CheckSupportContractStatus(string strTORRILIOAccount, string strCustomerWebToken, ref DateTime dteContractEndDate, ref string strError) { return new SSWebTools().CheckSupportContractStatus(strTORRILIOAccount, strCustomerWebToken, ref dteContractEndDate, ref strError); }
+        public int Web_DeactivateDatabase(string strCustomerWebToken, string strDatabaseWebToken, ref string strError) { return new SSWebTools().DeactivateDatabase(strCustomerWebToken, strDatabaseWebToken, ref strError); }
+        public int Web_GetAttendanceBatchListXML(byte bytVersion, string strChurchDatabaseToken, int intWhichBatches, ref string strXML, ref string strError) { return new SSWebTools().GetAttendanceBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref strXML, ref strError); }
+        public int Web_GetAttendanceBatchDetailXML(byte bytVersion, string strChurchDatabaseToken, int intWebBatchID, ref string strXML, ref string strError) { return new SSWebTools().GetAttendanceBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref strXML, ref strError); }
+        public int Web_GetOfferingBatchListXML(byte bytVersion, string strChurchDatabaseToken, int intWhichBatches, ref string strXML, ref string strError) { return new SSWebTools().GetOfferingBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref strXML, ref strError); }
+        public int Web_GetOfferingBatchDetailXML(byte bytVersion, string strChurchDatabaseToken, int intWebBatchID, ref string strXML, ref string strError) { return new SSWebTools().GetOfferingBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref strXML, ref strError); }
+        public bool Web_GetCurrentProductVersionAndSP(string strProductType, ref string strLatestProductVersion, ref string strLatestServicePackVersion, ref string strError) { return new SSWebTools().GetCurrentProductVersionAndServicePack(strProductType, ref strLatestProductVersion, ref strLatestServicePackVersion, ref strError); }
+        public bool Web_GetCurrentProductVersionAndFP(string strProductType, string strCustomerProductVersion, ref string strLatestProductVersion, ref string strLatestFeaturePackVersion, ref string strError) { return new SSWebTools().GetCurrentProductVersionAndFeaturePack(strProductType, strCustomerProductVersion, ref strLatestProductVersion, ref strLatestFeaturePackVersion, ref strError); }
+        public string Web_GetWebServiceVersion() { return new SSWebTools().GetWebServiceVersion(); }
+        public bool Web_InsertCustomerActivity(string strCustomerWebToken, short siActionID, DateTime dteActionDate, string strActionDescription, string strUserID, string strMachineName, ref string strError) { return new SSWebTools().InsertCustomerActivity(strCustomerWebToken, siActionID, dteActionDate, strActionDescription, strUserID, strMachineName, ref strError); }
+        public bool Web_InsertErrorReport(string strCustomerWebToken, string strChurchDatabaseToken, string strServicePackVersion, DateTime dteErrorDate, string strErrorNumber, string strErrorText, int intErrorLine, string strRoutineName, string strErrorModule, string strModuleVersion, int intProductEdition, string strUserID, string strMachineName, string strExtraData, ref string strError) { return new SSWebTools().InsertErrorReport(strCustomerWebToken, strChurchDatabaseToken, strServicePackVersion, dteErrorDate, strErrorNumber, strErrorText, intErrorLine, strRoutineName, strErrorModule, strModuleVersion, intProductEdition, strUserID, strMachineName, strExtraData, ref strError); }
+        public bool Web_RegisterCustomerAccount(string strTORRILIOAccount, string strOrderOrInvoiceNumber, ref bool bSupportIsActive, ref bool bNoSupportContractFound, ref DateTime dteContractEndDate, ref string strCustomerWebToken, ref string strError) { return new SSWebTools().RegisterCustomerAccount(strTORRILIOAccount, strOrderOrInvoiceNumber, ref bSupportIsActive, ref bNoSupportContractFound, ref dteContractEndDate, ref strCustomerWebToken, ref strError); }
+        public int Web_RegisterDatabase(string strCustomerWebToken, string strChurchDatabaseID, string strChurchName, string strChurchCity, string strChurchState, string strAttType1Name, string strAttType2Name, string strAttType3Name, string strAttType4Name, string strAttType5Name, ref string strDatabaseToken, ref string strError) { return new SSWebTools().RegisterDatabase(strCustomerWebToken, strChurchDatabaseID, strChurchName, strChurchCity, strChurchState, strAttType1Name, strAttType2Name, strAttType3Name, strAttType4Name, strAttType5Name, ref strDatabaseToken, ref strError); }
+        public int Web_SetAttendanceBatchSyncDate(string strDatabaseWebToken, int intWebBatchID, DateTime dteSyncDateTime, ref string strError) { return new SSWebTools().SetAttendanceBatchSyncDate(strDatabaseWebToken, intWebBatchID, dteSyncDateTime, ref strError); }
+        public int Web_SetOfferingBatchSyncDate(string strDatabaseWebToken, int intWebBatchID, DateTime dteSyncDateTime, ref string strError) { return new SSWebTools().SetOfferingBatchSyncDate(strDatabaseWebToken, intWebBatchID, dteSyncDateTime, ref strError); }
+        public int Web_UpdatePeople(ref string strXML, ref string strError) { return new SSWebTools().UpdatePeople(ref strXML, ref strError); }
+        public bool Web_InsertSSErrorFromVB6(string xmlAppInfo, DateTime dteErrorDateTime, string strErrorNumber, string strErrorText, string strRoutineLocation, string strRoutineName, int intTraceNumber, string strExtraData, ref string strVersionWithFix, ref string strError) { return new SSWebTools().InsertSSErrorFromAppInfo(xmlAppInfo, dteErrorDateTime, strErrorNumber, strErrorText, strRoutineLocation, strRoutineName, intTraceNumber, strExtraData, ref strVersionWithFix, ref strError); }
+        public int Web_IsWebsiteHostAvailable(string strURL, ref string strError) { return new SSWebTools().IsWebsiteHostAvailable(strURL, ref strError); }
+        #endregion
+
         #region Call lists (MemberCaller)
         /// <summary>
         /// The call-list service's address, its web site and this program's agent key there; the

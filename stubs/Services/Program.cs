@@ -2,6 +2,7 @@
 //   Services.exe unite PORT TOKEN...
 //   Services.exe vanco PORT USER PASSWORD
 //   Services.exe membercaller PORT AGENTKEY ACCOUNT
+//   Services.exe webservice PORT DATABASETOKEN...
 using System;
 
 namespace Stubs
@@ -10,9 +11,19 @@ namespace Stubs
     {
         public static int Main(string[] args)
         {
-            if (args.Length < 2) { Console.WriteLine("Usage: Services.exe unite PORT [TOKEN...] | vanco PORT [USER PASSWORD] | membercaller PORT [AGENTKEY ACCOUNT]"); return 2; }
+            if (args.Length < 2) { Console.WriteLine("Usage: Services.exe unite PORT [TOKEN...] | vanco PORT [USER PASSWORD] | membercaller PORT [AGENTKEY ACCOUNT] | webservice PORT [DATABASETOKEN...]"); return 2; }
             int intPort = int.Parse(args[1]);
             string[] rest = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(args, 2));
+            if (args[0] == "webservice")
+            {
+                using (WebServiceStandIn ws = new WebServiceStandIn().Start(intPort))
+                {
+                    foreach (string token in rest) ws.RegisterDatabaseToken(token);
+                    Console.WriteLine("webservice stand-in listening on " + ws.Address);
+                    Console.ReadLine();
+                }
+                return 0;
+            }
             LoopbackServer server;
             switch (args[0])
             {
