@@ -22,6 +22,24 @@ CREATE TABLE WebToolsDeletion (
   DeletionDateTime DATETIME,
   SentDateTime DATETIME
 );
+CREATE TABLE ContributionFund (
+  FundID INTEGER PRIMARY KEY AUTOINCREMENT,
+  FundName TEXT(255) COLLATE NOCASE,
+  IsActive BIT NOT NULL DEFAULT 0
+);
+CREATE TABLE ChurchInformation (
+  ChurchName TEXT(255) COLLATE NOCASE,
+  City TEXT(255) COLLATE NOCASE,
+  State TEXT(255) COLLATE NOCASE
+);
+-- Web attendance and offering batches received into the work database.
+CREATE TABLE WebBatch (
+  WebBatchID INTEGER,
+  BatchType TEXT(20) COLLATE NOCASE,
+  BatchDate DATETIME,
+  BatchXML MEMO COLLATE NOCASE,
+  ReceivedDateTime DATETIME
+);
 CREATE TABLE UserSecurity (
   UserID TEXT(50) COLLATE NOCASE PRIMARY KEY,
   FirstName TEXT(50) COLLATE NOCASE,

@@ -161,6 +161,19 @@ namespace BririMex
         public int Web_SetAttendanceBatchSyncDate(string strDatabaseWebToken, int intWebBatchID, DateTime dteSyncDateTime, ref string strError) { return new SSWebTools().SetAttendanceBatchSyncDate(strDatabaseWebToken, intWebBatchID, dteSyncDateTime, ref strError); }
         public int Web_SetOfferingBatchSyncDate(string strDatabaseWebToken, int intWebBatchID, DateTime dteSyncDateTime, ref string strError) { return new SSWebTools().SetOfferingBatchSyncDate(strDatabaseWebToken, intWebBatchID, dteSyncDateTime, ref strError); }
         public int Web_UpdatePeople(ref string strXML, ref string strError) { return new SSWebTools().UpdatePeople(ref strXML, ref strError); }
+        /// <summary>The transmit result code as text, or the reason it failed after a colon.</summary>
+        public string Web_CallTransmitTheDataProcedureForm(string sGuid, string sTables2Process, string sAccessDB, string strDLL, int intStrt, int intEnd, string strVisitorTypes, string xmlLocation, byte bDebuggingFlag)
+        {
+            TransmitClass transmit = new TransmitClass();
+            int intResult = transmit.CallTransmitTheDataProcedureForm(sGuid, sTables2Process, sAccessDB, strDLL, intStrt, intEnd, strVisitorTypes, xmlLocation, bDebuggingFlag);
+            return intResult + (transmit.LastError.Length > 0 ? ": " + transmit.LastError : string.Empty);
+        }
+
+        public string Web_CallReceiveTheDataProcedureForm(string sGuid, string sProcessToRun, int iBatchesToRetrieve, byte bDebuggingFlag, string sAccessDB, string sWorkDBLocation)
+        {
+            return new TransmitClass().CallReceiveTheDataProcedureForm(sGuid, sProcessToRun, iBatchesToRetrieve, bDebuggingFlag, sAccessDB, sWorkDBLocation);
+        }
+
         public bool Web_InsertSSErrorFromVB6(string xmlAppInfo, DateTime dteErrorDateTime, string strErrorNumber, string strErrorText, string strRoutineLocation, string strRoutineName, int intTraceNumber, string strExtraData, ref string strVersionWithFix, ref string strError) { return new SSWebTools().InsertSSErrorFromAppInfo(xmlAppInfo, dteErrorDateTime, strErrorNumber, strErrorText, strRoutineLocation, strRoutineName, intTraceNumber, strExtraData, ref strVersionWithFix, ref strError); }
         public int Web_IsWebsiteHostAvailable(string strURL, ref string strError) { return new SSWebTools().IsWebsiteHostAvailable(strURL, ref strError); }
         #endregion

@@ -99,4 +99,45 @@ public class WebServiceTests : IDisposable
         Assert.NotEqual("", error);
         Assert.Equal(ext.W_Success, ext.Web_IsWebsiteHostAvailable(service.Address, ref error));
     }
+
+    [Fact]
+    public void ChosenTablesAreSentToTheServiceWithTheDeletions()
+    {
+        service.RegisterDatabaseToken("db-1");
+        using (TestDb db = SubgroupTests.Church())
+        {
+            db.Exec("INSERT INTO Contributor (Person1ID, Person2ID, Envelope) VALUES (" + SubgroupTests.Ann + ", " + SubgroupTests.Bob + ", 100)");
+            db.Exec("INSERT INTO ContributionFund (FundName, IsActive) VALUES ('General', True)");
+            SSWebTools.InsertWebToolsDeletionRecord(77, SSWebTools.gucWTIDTypePerson);
+            string result = ext.Web_CallTransmitTheDataProcedureForm("db-1", "Person, Contributor, ContributionFund, UserSecurity", db.Path, "BririMex", SubgroupTests.Bob, SubgroupTests.Di, "", db.Folder, 1);
+            Assert.Equal("1", result);
+            var up = service.Uploads["db-1"];
+            Assert.Equal(new[] { "Bob", "Cy", "Di" }, up["People"].Elements("Row").Select(r => (string)r.Attribute("FirstName")).ToArray());
+            Assert.Equal("100", (string)up["Contributors"].Element("Row").Attribute("Envelope"));
+            Assert.Equal("General", (string)up["ContributionFunds"].Element("Row").Attribute("FundName"));
+            Assert.Equal("ADMIN", (string)up["UserSecurity"].Element("Row").Attribute("UserID"));
+            Assert.Equal("77", (string)service.Deletions.Single().Attribute("RecordID"));
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(db.Folder, "Person.xml")));
+
+            Assert.StartsWith("0: Unknown table: Pets", ext.Web_CallTransmitTheDataProcedureForm("db-1", "Person,Pets", db.Path, "", 0, 0, "", "", 0));
+            Environment.SetEnvironmentVariable("BRIRIMEX_WEBSERVICE_URL", "http://127.0.0.1:" + LoopbackServer.FreePort() + "/SSWebService.svc");
+            Assert.StartsWith("0: Person: ", ext.Web_CallTransmitTheDataProcedureForm("db-1", "Person", db.Path, "", 0, 0, "", "", 0));
+        }
+    }
+
+    [Fact]
+    public void WebBatchesAreReceivedIntoTheWorkDatabaseAndOfferedNoMore()
+    {
+        service.RegisterDatabaseToken("db-1");
+        service.OfferingBatches["db-1"] = new[] { 5, 6 }.Select(i => new WebServiceStandIn.Batch { ID = i, BatchDate = new DateTime(2024, 7, i), Detail = new XElement("Batch", new XAttribute("ID", i), new XElement("Gift", new XAttribute("Envelope", 100 + i))) }).ToList();
+        using (TestDb db = new TestDb())
+        {
+            Assert.Equal("2 batches received", ext.Web_CallReceiveTheDataProcedureForm("db-1", "Offering", 0, 0, db.Path, ""));
+            Assert.Equal("5|Offering|2024-07-05; 6|Offering|2024-07-06", string.Join("; ", db.Rows("SELECT WebBatchID, BatchType, BatchDate FROM WebBatch ORDER BY WebBatchID").Select(r => r[0] + "|" + r[1] + "|" + ((DateTime)r[2]).ToString("yyyy-MM-dd"))));
+            Assert.Contains("Envelope=\"106\"", (string)db.Scalar("SELECT BatchXML FROM WebBatch WHERE WebBatchID = 6"));
+            Assert.True(service.OfferingBatches["db-1"].All(b => b.SyncDate.HasValue));
+            Assert.Equal("0 batches received", ext.Web_CallReceiveTheDataProcedureForm("db-1", "Offering", 0, 0, db.Path, ""));
+            Assert.StartsWith("Failed: ", ext.Web_CallReceiveTheDataProcedureForm("unknown", "Attendance", 0, 0, db.Path, ""));
+        }
+    }
 }
