@@ -176,8 +176,14 @@ namespace BririMex
 
         private static string RetrieveMD5HashValue(string strFileName, bool bolIsFileFlag, byte[] keyBytes)
         {
+            return RetrieveHashValue(strFileName, bolIsFileFlag, keyBytes, "MD5");
+        }
+
+        /// <summary>Lower-case hex hash of a file or of the bytes given, with the named algorithm (MD5, SHA1, SHA256 ...).</summary>
+        internal static string RetrieveHashValue(string strFileName, bool bolIsFileFlag, byte[] keyBytes, string strHashAlgorithm)
+        {
             String strReturn;
-            using (MD5 md5 = MD5.Create())
+            using (HashAlgorithm md5 = HashAlgorithm.Create(strHashAlgorithm))
             {
                 if (bolIsFileFlag)
                 {

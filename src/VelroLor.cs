@@ -127,6 +127,54 @@ namespace BririMex
         }
 
         public string CreateNewGuid() { return Guid.NewGuid().ToString(); }
+
+        /// <summary>
+        /// Hex hash of a file, or of the text itself when bolIsFileFlag is false; "" when the file
+        /// cannot be read or the algorithm is unknown.
+        /// </summary>
+        public string GetHashValueForFile(string strFileName, bool bolIsFileFlag = true, string strHashAlgorithm = "MD5")
+        {
+            try
+            {
+                return Temp_Class.RetrieveHashValue(strFileName, bolIsFileFlag, bolIsFileFlag ? null : Encoding.UTF8.GetBytes(strFileName ?? string.Empty), strHashAlgorithm);
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>Ten digits as (217) 555-0100 and seven as 555-0100; other text comes back as it is.</summary>
+        public string FormatPhoneNumber(string strText)
+        {
+            string strDigits = new string((strText ?? string.Empty).Where(char.IsDigit).ToArray());
+            if (strDigits.Length == 10) return "(" + strDigits.Substring(0, 3) + ") " + strDigits.Substring(3, 3) + "-" + strDigits.Substring(6);
+            if (strDigits.Length == 7) return strDigits.Substring(0, 3) + "-" + strDigits.Substring(3);
+            return strText;
+        }
+
+        /// <summary>The Intelligent Mail barcode's 65 bar letters (A, D, F, T), or "" for a code of the wrong form.</summary>
+        public string EncodeZipToIMB_USPS4CB(string strTracking, string strRouting)
+        {
+            return IntelligentMailBarcode.Encode(strTracking, strRouting);
+        }
+
+        public string GetFolderAllUsers() { return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData); }
+        public string GetFolderAppData() { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData); }
+
+        /// <summary>The public user folder (its Documents folder's parent).</summary>
+        public string GetFolderPublic()
+        {
+            string strDocuments = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments).TrimEnd(Path.DirectorySeparatorChar);
+            return SS_System.Setting("PUBLIC", strDocuments.Length == 0 ? string.Empty : Path.GetDirectoryName(strDocuments));
+        }
+
+        public string GetDLLVersion() { return typeof(VelroLor).Assembly.GetName().Version.ToString(); }
+
+        public string GetProductVersion()
+        {
+            return System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(VelroLor).Assembly.Location).ProductVersion;
+        }
         public string GetMachineName() { return Environment.MachineName; }
         public string GetUserName() { return Environment.UserName; }
         #endregion
