@@ -329,8 +329,11 @@ namespace BririMex
                 }
                 if (!bolProblemsFound)
                 {
-                    int i = Phase1_InsertRecordsIntoNewTables(cnn);
-                    if (i < 0)
+                    int i = -1;
+                    try { i = Phase1_InsertRecordsIntoNewTables(cnn); } catch (OperationCanceledException) { }
+                    // A user who stopped the transfer leaves the status at 23, which the end reports.
+                    if (bolAbort_Program) { }
+                    else if (i < 0)
                     {
                         MessageBox.Show("Failed inserting data (904).  Aborting process! (" + i.ToString() + ")");
                         bytStatusOfTransfer = System.Convert.ToByte(0);
@@ -368,6 +371,7 @@ namespace BririMex
                             UpdateProgressBarAndDisplayCurrentStatus("Working with setting up addresses...");
 
                             UpdateProgressBarAndDisplayCurrentStatus("Updating Household table with new fields...");
+                            FillInMinistryAndPersonAssigned(cnn);
                             
                             bolProblemsFound = PopulateAddressesInHH_PeopleTable(cnn);
                             
@@ -1030,7 +1034,6 @@ namespace BririMex
                                                 if (iPersonHouseID >= HH_TABLE_ADDITION_NUMBER)
                                                 {
                                                     strZ = "This is a duplicate phone number of " + strFullNumber + ", but has notes for the Family of: " + dctHouseholdDictionary[iPersonHouseID - HH_TABLE_ADDITION_NUMBER][0][HH_ID_POSITION, VALUE_POS] + "\n NOTES ARE:\n" + strDescription + "\n";
-                                                    sbUnresolvableIssues.Append(strZ);
                                                 }
                                                 else
                                                 {

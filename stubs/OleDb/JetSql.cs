@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using Mono.Data.Sqlite;
 
@@ -30,11 +31,31 @@ namespace System.Data.OleDb
         /// </summary>
         public static string Translate(string strSql)
         {
-            List<Token> tokens = Tokenize(strSql);
+            List<Token> tokens = Tokenize(NameInsertColumns(strSql));
             Rewrite(tokens);
             StringBuilder sb = new StringBuilder();
             foreach (Token t in tokens) sb.Append(t.Text);
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Jet fills INSERT INTO t SELECT a, b AS c ... by the names of the selected columns;
+        /// SQLite by position, so the names become the column list.
+        /// </summary>
+        private static string NameInsertColumns(string strSql)
+        {
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(strSql,
+                @"^(\s*INSERT\s+INTO\s+[\w\[\]]+)(\s+SELECT\s+)(?!\*)(.*?)(\s+FROM\s.*)$",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+            if (!m.Success || m.Groups[3].Value.Contains("(")) return strSql;
+            IEnumerable<string> names = m.Groups[3].Value.Split(',').Select(item =>
+            {
+                // The name is the last word: the alias after AS, or the column after its table.
+                string[] words = item.Trim().Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string strName = words[words.Length - 1];
+                return "[" + strName.Substring(strName.LastIndexOf('.') + 1).Trim('[', ']') + "]";
+            });
+            return m.Groups[1].Value + " (" + string.Join(", ", names) + ")" + m.Groups[2].Value + m.Groups[3].Value + m.Groups[4].Value;
         }
 
         private static List<Token> Tokenize(string s)
