@@ -15,7 +15,7 @@ namespace BririMex
     /// The class the host program creates. It opens the library's forms and hands the host's
     /// calls on to the classes that do the work.
     /// </summary>
-    public class VelroLor
+    public class VelroLor : IVelroLor
     {
         #region Form numbers for ShowDotNETModalForm
         /// <summary>
@@ -107,6 +107,49 @@ namespace BririMex
         public bool StartClosingFormDown()
         {
             return mclsTransfer == null || mclsTransfer.StartClosingFormDown();
+        }
+        #endregion
+
+        #region Backup and restore
+        /// <summary>
+        /// Opens the backup form on the database (strDBPath, its path and name) in database mode
+        /// (bytWorkWithDatabaseAndNotPhotos 1) or photos mode (otherwise). Returns the last backup
+        /// file made there, or "".
+        /// </summary>
+        public string BackUpRoutineForSS(string strUser, string strDBPath, string strCommonDocumentsFolder, int intDebugLevel, byte bytWorkWithDatabaseAndNotPhotos, bool bolHideFinance = false, bool bolEncryptFile = false, bool bolIsAdmin = false)
+        {
+            using (frmU_BackupRestore frm = new frmU_BackupRestore(strUser, strDBPath, bytWorkWithDatabaseAndNotPhotos == 1 ? (byte)1 : (byte)2, bolHideFinance, bolEncryptFile))
+            {
+                frm.ShowDialog();
+                return frm.LastBackupFile;
+            }
+        }
+
+        /// <summary>
+        /// Zips the database with the comment. A null path means the database of the settings file;
+        /// an empty zip name means a date-named zip beside the database; a name without a folder
+        /// goes beside the database too. With bolEncryptFlag the zip's password is the database GUID.
+        /// </summary>
+        public bool ZipUpDatabase_ReplacingCompPlusProgram(string strComments, string strDatabaseNameAndPath = null, string strZipFileName = "", bool bolEncryptFlag = false)
+        {
+            try
+            {
+                string strDBName = string.Empty;
+                if (strDatabaseNameAndPath == null) strDatabaseNameAndPath = SS_System.GetDatabasePathAndName(ref strDBName);
+                GeneralProceduresClass gpc = new GeneralProceduresClass();
+                string strFolder = gpc.CombineOrSplitApartPaths(strDatabaseNameAndPath);
+                string strGuid = new Temp_Class(strDatabaseNameAndPath).DatabaseGuid;
+                if (string.IsNullOrEmpty(strZipFileName)) strZipFileName = frmU_BackupRestore.BackupFileName("DB", strGuid, ".zip");
+                if (strZipFileName.IndexOfAny(new[] { '\\', '/' }) < 0) strZipFileName = gpc.CombineOrSplitApartPaths(strFolder, strZipFileName);
+                frmU_BackupRestore.ZipFiles(strZipFileName, strComments ?? string.Empty,
+                    new[] { new System.Collections.Generic.KeyValuePair<string, string>(strDatabaseNameAndPath, gpc.CombineOrSplitApartPaths(strDatabaseNameAndPath, null, GeneralProceduresClass.RETURN_FILENAME_OR_SECOND_PART)) },
+                    bolEncryptFlag ? strGuid : null);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
         #endregion
 
