@@ -206,9 +206,9 @@ namespace BririMex
             rdoChoosePhotosLocationDuringBackup.CheckedChanged += rdoResetSpaceAvailableOnDriveToUNK;
             rdoRestoreMostRecentBackup.Click += rdoRestoreMostRecentBackup_Click;
             rdoRestoreMostRecentPhotoBackup.Click += rdoRestoreMostRecentBackup_Click;
-            rdoViewImage.CheckedChanged += RadioButtonChosenForListBoxOnEntries;
-            rdoRestoreSelectedFiles.CheckedChanged += RadioButtonChosenForListBoxOnEntries;
-            rdoFixBrokenPointers.CheckedChanged += RadioButtonChosenForListBoxOnEntries;
+            rdoViewImage.Click += RadioButtonChosenForListBoxOnEntries;
+            rdoRestoreSelectedFiles.Click += RadioButtonChosenForListBoxOnEntries;
+            rdoFixBrokenPointers.Click += RadioButtonChosenForListBoxOnEntries;
             rdoLookAtDifferentDrivesToPickDBBackUpLocation.Click += rdoLookAtDifferentDrivesToPickBackUpLocation_Click;
             txtEnterURI4BackingUp.Enter += txtEnterURI4BackingUp_Enter;
             txtEnterURI4BackingUp.TextChanged += txtEnterURI4BackingUp_TextChanged;

@@ -185,13 +185,15 @@ namespace BririMex
         private void MakeADirectory(string strLocationToMakeDirectory)
         {
 
-            // An empty return from the dialog keeps the current folder.
+            // An empty return from the dialog keeps the current folder; otherwise the folder entered
+            // is made and becomes the current one.
             frmGetText frmGetText = new frmGetText(strLocationToMakeDirectory, "Create directory entered", Case_to_use: 1);
 
             frmGetText.ShowDialog();
             string str2Return = frmGetText.str2Return;
             if (str2Return != "")
             {
+                Directory.CreateDirectory(str2Return);
                 mstrStartingLocation = str2Return;
             }
             else

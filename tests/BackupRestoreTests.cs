@@ -114,4 +114,114 @@ public class BackupRestoreTests
             Assert.Equal(0L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Person")));
         }
     }
+
+    [Fact]
+    public void DrivesAndFoldersAreBrowsedAFolderIsMadeAndItsBackupFilesListed()
+    {
+        using (TestDb db = new TestDb())
+        {
+            string backups = Backups(db);
+            File.WriteAllText(Path.Combine(db.Folder, "old.zip"), "");
+            Directory.CreateDirectory(Path.Combine(backups, "sub"));
+            string[] listed = null, files = null, afterUp = null;
+            string made = null;
+            FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 1), f =>
+            {
+                ListBox path = FormDriver.Find<ListBox>(f, "lbxPath");
+                FormDriver.Find<TextBox>(f, "txtEnterURI4BackingUp").Text = Win(backups);
+                listed = path.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                path.SelectedIndex = path.Items.IndexOf("<Up one level>");
+                f.GetType().GetMethod("lbxPath_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { path, EventArgs.Empty });
+                afterUp = new[] { FormDriver.Find<Label>(f, "lblPathChosen").Text };
+                files = FormDriver.Find<ListBox>(f, "lbxBackupFileListing").Items.Cast<string>().ToArray();
+                path.SelectedIndex = path.Items.IndexOf("<Make a new folder here>");
+                f.GetType().GetMethod("lbxPath_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { path, EventArgs.Empty });
+                made = FormDriver.Find<Label>(f, "lblPathChosen").Text;
+                FormDriver.Click(f, "btnCloseBackup");
+            }, ask =>
+            {
+                TextBox text = FormDriver.Find<TextBox>(ask, "txtText");
+                text.Text = text.Text + "\\new";
+                FormDriver.Click(ask, "btnOK");
+            });
+            Assert.Equal(new[] { "<Up one level>", "<Make a new folder here>" }, listed.Take(2).ToArray());
+            Assert.Contains(listed, i => i.EndsWith("sub"));
+            Assert.Equal(Win(db.Folder), afterUp[0]);
+            Assert.Equal(new[] { "old.zip" }, files);
+            Assert.Equal(Win(db.Folder) + "\\new", made);
+            Assert.True(Directory.Exists(Path.Combine(db.Folder, "new")));
+        }
+    }
+
+    private static void Picture(string file)
+    {
+        using (var bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+    }
+
+    [Fact]
+    public void ImagesAreListedViewedRestoredAndTheirPointersFixed()
+    {
+        using (TestDb db = new TestDb())
+        {
+            int ann = db.AddPerson("Ann", "Smith", "F", true), bob = db.AddPerson("Bob", "Smith", "M", true), cy = db.AddPerson("Cy", "Lee", "M", true);
+            db.Exec("UPDATE Person SET PhotoFilename = 'P" + ann + "-PHOTO.JPG' WHERE PersonID = " + ann);
+            db.Exec("UPDATE Person SET PhotoFilename = 'wrong.jpg' WHERE PersonID = " + cy);
+            string photos = Path.Combine(db.Folder, "Photos", "People");
+            Directory.CreateDirectory(photos);
+            foreach (int id in new[] { ann, bob, cy }) Picture(Path.Combine(photos, "P" + id + "-PHOTO.JPG"));
+            byte[] annPicture = File.ReadAllBytes(Path.Combine(photos, "P" + ann + "-PHOTO.JPG"));
+            string backups = Backups(db);
+            string[] rows = null, summary = new string[1];
+            bool viewed = false;
+            FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 2), f =>
+            {
+                FormDriver.Find<RadioButton>(f, "rdoChoosePhotosLocationDuringBackup").Checked = true;
+                FormDriver.Click(f, "btnBackupPhotos");
+                File.Delete(Path.Combine(photos, "P" + ann + "-PHOTO.JPG"));
+                FormDriver.Find<TabControl>(f, "tabControl1").SelectedIndex = 3;
+                SubgroupTests.Pick(FormDriver.Find<ComboBox>(f, "cbxImageTable"), "Person");
+                ListView lv = FormDriver.Find<ListView>(f, "lvRecordsInSelectedTable");
+                FormDriver.Find<RadioButton>(f, "rdoRestoreSelectedFiles").PerformClick();
+                lv.Items[0].Selected = true;
+                FormDriver.Click(f, "btnRestoreImages");
+                FormDriver.Find<RadioButton>(f, "rdoViewImage").PerformClick();
+                lv.SelectedItems.Clear();
+                lv.Items[0].Selected = true;
+                viewed = FormDriver.Find<PictureBox>(f, "picImage").Image != null;
+                FormDriver.Find<RadioButton>(f, "rdoFixBrokenPointers").PerformClick();
+                rows = lv.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
+                FormDriver.Click(f, "btnCloseBackup");
+            }, dialog => Choose(dialog, Win(backups), "Save"),
+               sure => FormDriver.Answer(sure, "Yes"),
+               done => { summary[0] = done.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(done)).FirstOrDefault(t => t != null && t.StartsWith("There were")); FormDriver.Answer(done, "OK"); });
+            Assert.Equal(annPicture, File.ReadAllBytes(Path.Combine(photos, "P" + ann + "-PHOTO.JPG")));
+            Assert.True(viewed);
+            Assert.Equal(new[] { ann + ":P" + ann + "-PHOTO.JPG:Yes", bob + ":P" + bob + "-PHOTO.JPG:Yes", cy + ":P" + cy + "-PHOTO.JPG:Yes" }, rows);
+            Assert.Equal("There were 1 record with no image pointers and 1 record with broken image pointers that were fixed!", summary[0]);
+            Assert.Equal("P" + bob + "-PHOTO.JPG|P" + cy + "-PHOTO.JPG", string.Join("|", db.Rows("SELECT PhotoFilename FROM Person WHERE PersonID IN (" + bob + ", " + cy + ") ORDER BY PersonID").Select(r => r[0])));
+        }
+    }
+
+    [Fact]
+    public void ADriveNotAvailableAndARenamedBackupFileGetTheFormsMessages()
+    {
+        using (TestDb db = new TestDb())
+        {
+            string backups = Backups(db);
+            string zip = FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 1), f =>
+            {
+                ListBox path = FormDriver.Find<ListBox>(f, "lbxPath");
+                path.Items.Add("Z:\\ Drive not available");
+                path.SelectedIndex = path.Items.Count - 1;
+                f.GetType().GetMethod("lbxPath_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { path, EventArgs.Empty });
+                FormDriver.Find<RadioButton>(f, "rdoChooseDBLocationDuringBackup").Checked = true;
+                FormDriver.Click(f, "btnBackupDB");
+                FormDriver.Click(f, "btnCloseBackup");
+            }, dialog => Choose(dialog, Win(backups), "Save", "mine.zip"));
+            Assert.Equal(new[] { "This drive is not available!", "The file name cannot be changed because the program relies on this filename!" }, db.Messages.Take(2).ToArray());
+            Assert.False(File.Exists(Path.Combine(backups, "mine.zip")));
+            Assert.Equal(Path.GetFileName(zip.Replace('\\', '/')), Path.GetFileName(Directory.GetFiles(backups).Single()));
+            Assert.StartsWith("DB", Path.GetFileName(zip.Replace('\\', '/')));
+        }
+    }
 }

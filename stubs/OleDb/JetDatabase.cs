@@ -16,15 +16,12 @@ namespace System.Data.OleDb
             using (Stream s = typeof(JetDatabase).Assembly.GetManifestResourceStream("BririMex.Schema.sql"))
             using (StreamReader rdr = new StreamReader(s))
                 strSchema = rdr.ReadToEnd();
-            using (SqliteConnection cnn = new SqliteConnection("Data Source=" + strDBPathAndName + ";Version=3"))
+            using (SqliteConnection cnn = new SqliteConnection("Data Source=" + strDBPathAndName + ";Version=3;Journal Mode=Wal"))
             {
                 cnn.Open();
                 using (SqliteCommand cmd = cnn.CreateCommand())
                 {
                     cmd.CommandText = strSchema;
-                    cmd.ExecuteNonQuery();
-                    // Write-ahead logging lets the program's readers stay open while it writes.
-                    cmd.CommandText = "PRAGMA journal_mode=WAL;";
                     cmd.ExecuteNonQuery();
                 }
             }

@@ -49,7 +49,9 @@ namespace System.Data.OleDb
             string strFile = DataSource.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             if (!System.IO.File.Exists(strFile)) throw new InvalidOperationException("Could not find file '" + strFile + "'.");
             JetSql.RegisterFunctions();
-            SqliteConnection cnn = new SqliteConnection("Data Source=" + strFile + ";Version=3;FailIfMissing=True");
+            // Write-ahead logging lets readers stay open while another connection writes, as Jet's
+            // page locks do. Without the setting the provider switches the file back on each open.
+            SqliteConnection cnn = new SqliteConnection("Data Source=" + strFile + ";Version=3;FailIfMissing=True;Journal Mode=Wal");
             cnn.Open();
             using (SqliteCommand cmd = cnn.CreateCommand())
             {
@@ -252,6 +254,7 @@ namespace System.Data.OleDb
         private readonly SqliteCommand mCommand;
         private SqliteDataReader mInner;
         private readonly Type[] mTypes;
+        private bool mbHasRow;
 
         internal OleDbDataReader(SqliteCommand command, SqliteDataReader inner)
         {
@@ -282,6 +285,7 @@ namespace System.Data.OleDb
         public override object GetValue(int ordinal)
         {
             if (ordinal < 0 || ordinal >= mTypes.Length) throw new IndexOutOfRangeException(ordinal.ToString());
+            if (!mbHasRow) throw new InvalidOperationException("No data exists for the row/column.");
             if (mInner.IsDBNull(ordinal)) return DBNull.Value;
             object raw;
             try { raw = mInner.GetValue(ordinal); }
@@ -318,10 +322,11 @@ namespace System.Data.OleDb
         public override bool IsClosed { get { return mInner == null || mInner.IsClosed; } }
         public override int RecordsAffected { get { return mInner.RecordsAffected; } }
         public override int Depth { get { return 0; } }
-        public override bool Read() { return mInner.Read(); }
+        /// <summary>Like Jet, reading a value with no current row (before the first Read or past the last) throws.</summary>
+        public override bool Read() { mbHasRow = mInner.Read(); return mbHasRow; }
         public override bool NextResult() { return mInner.NextResult(); }
         public override string GetName(int ordinal) { return mInner.GetName(ordinal); }
-        public override bool IsDBNull(int ordinal) { return mInner.IsDBNull(ordinal); }
+        public override bool IsDBNull(int ordinal) { return GetValue(ordinal) == DBNull.Value; }
         public override string GetDataTypeName(int ordinal) { return GetFieldType(ordinal).Name; }
 
         public override Type GetFieldType(int ordinal)
