@@ -61,20 +61,23 @@ namespace BririMex
         /// <summary>Calls the client and closes it; after a fault it aborts it and reports the failure.</summary>
         private T Call<T>(Func<SSWS.SSWebServiceClient, T> call, T failed, Action<string> onError)
         {
-            SSWS.SSWebServiceClient client = null;
-            try
+            return SS_System.WithoutSynchronizationContext(() =>
             {
-                client = CreateSSWSProxy();
-                T result = call(client);
-                client.Close();
-                return result;
-            }
-            catch (Exception ex)
-            {
-                if (client != null) client.Abort();
-                onError(ex.Message);
-                return failed;
-            }
+                SSWS.SSWebServiceClient client = null;
+                try
+                {
+                    client = CreateSSWSProxy();
+                    T result = call(client);
+                    client.Close();
+                    return result;
+                }
+                catch (Exception ex)
+                {
+                    if (client != null) client.Abort();
+                    onError(ex.Message);
+                    return failed;
+                }
+            });
         }
 
         public int ActivateDatabase(string strCustomerWebToken, string strDatabaseWebToken, ref string strError)

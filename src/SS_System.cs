@@ -40,6 +40,18 @@ namespace BririMex
             return string.IsNullOrEmpty(strValue) ? strDefault : strValue;
         }
 
+        /// <summary>
+        /// Runs a blocking network call with no synchronization context: on a window's thread
+        /// Mono's clients would post their completion to it and wait forever.
+        /// </summary>
+        public static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try { return call(); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
+        }
+
         public static string INIPathAndName
         {
             get { return Path.Combine(AppDataFolder, "BririMex.ini"); }

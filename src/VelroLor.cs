@@ -481,6 +481,14 @@ namespace BririMex
         /// </summary>
         private static string HttpCall(string strMethod, string strURL, string strBody, string strBearerToken, ref string strStatus)
         {
+            string strAnswerStatus = string.Empty;
+            string strAnswer = SS_System.WithoutSynchronizationContext(() => HttpCallOnce(strMethod, strURL, strBody, strBearerToken, ref strAnswerStatus));
+            strStatus = strAnswerStatus;
+            return strAnswer;
+        }
+
+        private static string HttpCallOnce(string strMethod, string strURL, string strBody, string strBearerToken, ref string strStatus)
+        {
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(strURL);

@@ -27,9 +27,9 @@ namespace BririMex
         /// as the kept person, so these must stay 0 and 1.
         /// </summary>
         public byte mbytSourceRecord = 0;
+        public byte mbytReceivingRecord = 1;
         /// <summary>Deletes the source's single-person envelope once the merge is confirmed.</summary>
         private string mstrDeleteSourceEnvelopeSQL = string.Empty;
-        public byte mbytReceivingRecord = 1;
 
         public frmM_MergePerson(string xmlAppInfo, string strUserID)
         {

@@ -113,7 +113,7 @@ public class SubgroupTests
             });
             Assert.NotEqual(id, copy);
             Assert.Equal(2, Count(db, copy, "Dynamic"));
-            Assert.Equal(2, (int)db.Scalar("SELECT COUNT(*) FROM AuditLog WHERE EntryText LIKE '%Dynamic subgroup%'") - 1);
+            Assert.Equal(3, (int)db.Scalar("SELECT COUNT(*) FROM AuditLog WHERE EntryText LIKE '%Dynamic subgroup%'"));
         }
     }
 

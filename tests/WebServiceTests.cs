@@ -6,14 +6,30 @@ using Stubs;
 using Xunit;
 
 /// <summary>The maker's web service through VelroLor, against its loopback stand-in.</summary>
-public class WebServiceTests : IDisposable
+public class WebServiceTests : IClassFixture<WebServiceTests.Service>
 {
-    private readonly WebServiceStandIn service = new WebServiceStandIn().Start();
+    /// <summary>One stand-in for the class; each test starts from an empty store.</summary>
+    public sealed class Service : IDisposable
+    {
+        public readonly WebServiceStandIn StandIn = new WebServiceStandIn().Start();
+        public void Dispose() { StandIn.Dispose(); }
+    }
+
+    private readonly WebServiceStandIn service;
     private readonly VelroLor ext = new VelroLor();
 
-    public WebServiceTests() { Environment.SetEnvironmentVariable("BRIRIMEX_WEBSERVICE_URL", service.Address); }
-
-    public void Dispose() { service.Dispose(); }
+    public WebServiceTests(Service fixture)
+    {
+        service = fixture.StandIn;
+        service.ErrorReports.Clear();
+        service.CustomerActivity.Clear();
+        service.DatabaseTokens.Clear();
+        service.Uploads.Clear();
+        service.Deletions.Clear();
+        service.AttendanceBatches.Clear();
+        service.OfferingBatches.Clear();
+        Environment.SetEnvironmentVariable("BRIRIMEX_WEBSERVICE_URL", service.Address);
+    }
 
     [Fact]
     public void VersionsComeFromTheServiceSettings()
