@@ -43,7 +43,7 @@ public class DatabaseTests
         }
     }
 
-    private static int SaveStatic(TestDb db, string name, params int[] people)
+    internal static int SaveStatic(TestDb db, string name, params int[] people)
     {
         var sg = new SS_Subgroups.Cls_Subgroup { SubgroupName = name, SubgroupType = SS_Subgroups.SubgroupType_Static };
         foreach (int id in people) sg.mlstStaticSubgroupPeople.Add(new SS_Data.SS_KeyValuePair(id, ""));

@@ -256,7 +256,7 @@ public class SubgroupTests
         {
             int men = SaveDynamic(db, "Men", 1207, 10, "M");
             db.Exec("UPDATE Subgroup SET SubgroupCategory = 'General' WHERE SubgroupID = " + men);
-            int helpers = SubgroupTestsStatic(db, "Helpers", Ann, Cy);
+            int helpers = DatabaseTests.SaveStatic(db, "Helpers", Ann, Cy);
             var combined = new SS_Subgroups.Cls_Subgroup { SubgroupName = "Men or helpers", SubgroupType = SS_Subgroups.SubgroupType_Combined };
             combined.mlstCombinedSubgroupDetail.Add(new SS_Subgroups.Cls_SubgroupCombinedDetail { StartWithSubgroupID = men, Subgroup1ID = helpers, Subgroup1Action = 1 });
             var cnn = db.Open();
@@ -292,15 +292,6 @@ public class SubgroupTests
         }
     }
 
-    private static int SubgroupTestsStatic(TestDb db, string name, params int[] people)
-    {
-        var sg = new SS_Subgroups.Cls_Subgroup { SubgroupName = name, SubgroupType = SS_Subgroups.SubgroupType_Static };
-        foreach (int id in people) sg.mlstStaticSubgroupPeople.Add(new SS_Data.SS_KeyValuePair(id, ""));
-        var cnn = db.Open();
-        Assert.True(sg.DB_Insert(ref cnn));
-        cnn.Close();
-        return sg.SubgroupID;
-    }
 
     [Fact]
     public void HarmlessMistakesGetTheFormsOwnMessages()
