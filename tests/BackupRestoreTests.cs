@@ -224,4 +224,34 @@ public class BackupRestoreTests
             Assert.StartsWith("DB", Path.GetFileName(zip.Replace('\\', '/')));
         }
     }
+
+    [Fact]
+    public void WithFinanceCheckedOutOnlyTheFinanceTablesAreRestored()
+    {
+        using (TestDb db = new TestDb())
+        {
+            db.AddPerson("Ann", "Smith", "F", true);
+            db.Exec("INSERT INTO Offering (Envelope, Amount) VALUES (100, 25)");
+            string backups = Backups(db);
+            FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 1), f =>
+            {
+                FormDriver.Find<RadioButton>(f, "rdoChooseDBLocationDuringBackup").Checked = true;
+                FormDriver.Click(f, "btnBackupDB");
+                FormDriver.Click(f, "btnCloseBackup");
+            }, dialog => Choose(dialog, Win(backups), "Save"));
+            db.AddPerson("Bob", "Added", "M", true);
+            db.Exec("UPDATE Offering SET Amount = 99");
+            string asked = null;
+            FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 1), f =>
+            {
+                FormDriver.Find<CheckBox>(f, "chkCheckOutFinance").Checked = true;
+                FormDriver.Find<RadioButton>(f, "rdoRestoreMostRecentBackup").PerformClick();
+                FormDriver.Click(f, "btnRestoreDB");
+                FormDriver.Click(f, "btnCloseBackup");
+            }, finance => { asked = finance.Text; FormDriver.Answer(finance, "Yes"); });
+            Assert.Equal("Finance Checked Out", asked);
+            Assert.Equal(25.0, (double)db.Scalar("SELECT Amount FROM Offering"));
+            Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM Person")));
+        }
+    }
 }
