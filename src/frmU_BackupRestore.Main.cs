@@ -34,7 +34,6 @@ namespace BririMex
     {
         public string SFullPathToImage { get; set; }
         public bool BImageInDatabase { get; set; }
-        public string SHash { get; set; }
     }
 
     /// <summary>
@@ -359,7 +358,7 @@ namespace BririMex
                                 using (MemoryStream ms = new MemoryStream())
                                 {
                                     entry.Extract(ms);
-                                    if (new VelroLor().GetHashValueForFile(Convert.ToBase64String(ms.ToArray()), false) == onDisk.SHash) continue;
+                                    if (Temp_Class.RetrieveHashValue(null, false, ms.ToArray(), "MD5") == new VelroLor().GetHashValueForFile(onDisk.SFullPathToImage)) continue;
                                 }
                             }
                             Directory.CreateDirectory(gpcCls.CombineOrSplitApartPaths(strTarget));
@@ -511,7 +510,6 @@ namespace BririMex
         private void FillDictionaryWithAllImagesOnDrive()
         {
             mdctImagesOnDrive.Clear();
-            VelroLor ext = new VelroLor();
             for (int i = 0; i < mstrTablesWithImagesToZipUp.GetLength(0); i++)
             {
                 string strFolder = gpcCls.CombineOrSplitApartPaths(clsEnvironmentVariableValues.SSDatabasePath, mstrTablesWithImagesToZipUp[i, 2]);
@@ -522,8 +520,7 @@ namespace BririMex
                     mdctImagesOnDrive[strName] = new ImagesOnDriveInfoClass
                     {
                         SFullPathToImage = gpcCls.CombineOrSplitApartPaths(strFolder, Path.GetFileName(strFile)),
-                        BImageInDatabase = mdctImageDictionary.ContainsKey(strName),
-                        SHash = ext.GetHashValueForFile(Convert.ToBase64String(File.ReadAllBytes(strFile)), false)
+                        BImageInDatabase = mdctImageDictionary.ContainsKey(strName)
                     };
                 }
             }

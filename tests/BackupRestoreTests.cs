@@ -38,6 +38,7 @@ public class BackupRestoreTests
             Directory.CreateDirectory(photos);
             byte[] picture = new byte[] { 1, 2, 3, 4, 5 };
             File.WriteAllBytes(photo, picture);
+            File.WriteAllBytes(Path.Combine(photos, "P999-PHOTO.JPG"), new byte[] { 9 });
             string backups = Backups(db);
             string guid = (string)db.Scalar("SELECT DatabaseID FROM [Version]");
 
@@ -67,7 +68,7 @@ public class BackupRestoreTests
             }, dialog => Choose(dialog, Win(backups), "Save"));
             Assert.Equal(new[] { Win(backups), "2" }, lastLocation);
             using (ZipFile zip = ZipFile.Read(photoZip.Replace('\\', '/')))
-                Assert.Equal(new[] { "Photos/People/P" + ann + "-PHOTO.JPG" }, zip.EntryFileNames.ToArray());
+                Assert.Equal(new[] { "Photos/People/P" + ann + "-PHOTO.JPG", "Photos/People/P999-PHOTO.JPG" }, zip.EntryFileNames.OrderBy(n => n).ToArray());
 
             db.AddPerson("Bob", "Added", "M", true);
             File.Delete(photo);
@@ -83,12 +84,14 @@ public class BackupRestoreTests
 
             FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 2), f =>
             {
+                FormDriver.Find<RadioButton>(f, "rdoRestoreMissingAndDifferentImages").Checked = true;
                 FormDriver.Find<RadioButton>(f, "rdoListBoxShownByAllPhoto").Checked = true;
                 FormDriver.Find<ListBox>(f, "lbxPreviousPhotosBackupsChosenFromCalendar").SelectedIndex = 0;
                 FormDriver.Click(f, "btnRestorePhotos");
                 FormDriver.Click(f, "btnCloseBackup");
             });
             Assert.Equal(picture, File.ReadAllBytes(photo));
+            Assert.Contains(db.Messages, m => m.StartsWith("1 item(s) restored"));
             Assert.Contains("Restored from", File.ReadAllText(Path.Combine(db.Folder, "RestorationHistory.txt")));
         }
     }
