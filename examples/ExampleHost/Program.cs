@@ -16,6 +16,7 @@ static class Program
             return 2;
         }
         string strDatabase = Path.GetFullPath(args[0]);
+        Directory.CreateDirectory(Path.GetDirectoryName(strDatabase));
         if (!File.Exists(strDatabase)) System.Data.OleDb.JetDatabase.Create(strDatabase);
 
         VelroLor ext = new VelroLor();
