@@ -233,8 +233,7 @@ namespace BririMex
                 return false;
             }
             long lngFree = GetAvailableSpaceOnSharedDrive(strFolder);
-            Label lblRequired = new Label { Text = spaceRequiredText };
-            SetSpaceAvailableColorAndSizeAvailable(lngFree, lblRequired, lblFree);
+            SetSpaceAvailableColorAndSizeAvailable(lngFree, mbytViewingOption == 1 ? lblSpaceRequired : lblSpaceRequiredForPhotosBackup, lblFree);
             lblFreeMB.Text = (lngFree / 1048576).ToString("#,##0") + " MB";
             return lngFree > Convert.ToInt64(spaceRequiredText.Replace(",", ""));
         }

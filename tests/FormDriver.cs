@@ -79,7 +79,4 @@ internal static class FormDriver
             foreach (Control d in Descendants(c)) yield return d;
         }
     }
-
-    /// <summary>Lets the form's pending events run (load, shown, timers).</summary>
-    public static void Pump() { for (int i = 0; i < 5; i++) Application.DoEvents(); }
 }
