@@ -78,7 +78,8 @@ namespace BririMex
             strDBName = ReadINIValue(KeyName_DatabaseName);
             string strPath = ReadINIValue(KeyName_DatabasePath);
             if (strPath.Length == 0 && strDBName.Length == 0) return string.Empty;
-            return Path.Combine(strPath, strDBName);
+            // Joined with "\" as the host writes its paths, so the path code can split it again.
+            return new GeneralProceduresClass().CombineOrSplitApartPaths(strPath, strDBName);
         }
 
         public static string BuildAccessMDBConnectionString(string strDBNameAndPath)

@@ -415,9 +415,9 @@ namespace BririMex
                     for (int i = 0; i < lbx.Items.Count; i++)
                     {
                         Cls_UserDetail p = (Cls_UserDetail)lbx.Items[i];
-                        // A substring match: an ID that is a suffix of another ID before the
-                        // delimiter also matches. For example, "2+" is found inside "12+".
-                        if (strUserIDsToSelect.Contains(p.UserID + gucUserIDDelimiter))
+                        // Whole entries of the delimited list are matched, so "2+" does not
+                        // select the user "12".
+                        if (Array.IndexOf(strUserIDsToSelect.Split(new[] { gucUserIDDelimiter }, StringSplitOptions.RemoveEmptyEntries), p.UserID) >= 0)
                         {
                             lbx.SetItemChecked(lbx.Items.IndexOf(p), true); // Check the user
                         }

@@ -1476,7 +1476,7 @@ namespace BririMex
         {
             try
             {
-                if (msiAddEditMode == 0)//Add
+                if (msiLineAddEditMode == 0)//Add
                 {
                     mclsSelectedDetail.InitializeClassMembers();
                 }
@@ -1491,6 +1491,8 @@ namespace BririMex
                 mclsSelectedDetail.FieldDisplayText = kvFieldCategory.Value;
                 mclsSelectedDetail.FieldID = fldCriteria.FieldID;
                 mclsSelectedDetail.FieldDisplayText = fldCriteria.DisplayText;
+                mclsSelectedDetail.FieldDataTypeID = fldCriteria.DataTypeID;
+                mclsSelectedDetail.FieldSQL = fldCriteria.FieldSQL;
                 mclsSelectedDetail.FieldIsAggregate = fldCriteria.IsAggregate;
 
                 // Convert.ToByte throws OverflowException above 255; the keys used here go up to

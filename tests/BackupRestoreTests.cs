@@ -106,6 +106,8 @@ public class BackupRestoreTests
             string otherZip = Path.Combine(other.Folder, "other.zip");
             Assert.True(new VelroLor().ZipUpDatabase_ReplacingCompPlusProgram("Database\tnow\tADMIN\tPC\t" + other.Scalar("SELECT DatabaseID FROM [Version]") + "\tChurch.mdb", Win(other.Path), Win(otherZip)));
             using (ZipFile zip = ZipFile.Read(otherZip)) Assert.Equal("Church.mdb", zip.EntryFileNames.Single());
+            Assert.True(new VelroLor().ZipUpDatabase_ReplacingCompPlusProgram("Weekly"));
+            using (ZipFile zip = ZipFile.Read(Directory.GetFiles(other.Folder, "DB*.zip").Single())) Assert.Equal("Church.mdb", zip.EntryFileNames.Single());
             string asked = null;
             FormDriver.Run(() => new VelroLor().BackUpRoutineForSS("ADMIN", Win(db.Path), "", 0, 1), f =>
             {

@@ -67,10 +67,10 @@ public class HostUtilityTests
         {
             Assert.Equal(Path.Combine(db.Folder, "BririMex.ini"), ext.GetShepherdsStaffINIPathAndName());
             string name = "";
-            Assert.Equal(db.Path, SS_System.GetDatabasePathAndName(ref name));
+            Assert.Equal(db.Folder + "\\Church.mdb", SS_System.GetDatabasePathAndName(ref name));
             Assert.Equal("Church.mdb", name);
             Assert.Equal(db.ConnectionString, ext.BuildMSAccessConnectionString(db.Folder, "Church.mdb"));
-            Assert.Equal(db.ConnectionString, SS_DB.GetConnectionString());
+            Assert.Equal(Temp_Class.BuildAccessMDBConnectionString(db.Folder + "\\Church.mdb"), SS_DB.GetConnectionString());
         }
     }
 }

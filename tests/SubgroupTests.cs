@@ -117,6 +117,26 @@ public class SubgroupTests
         }
     }
 
+    [Fact]
+    public void AnUnsavedLineEditedWithoutChangeKeepsItsOwnValue()
+    {
+        using (TestDb db = new TestDb())
+        {
+            int id = Show(VelroLor.FORM_SUBGROUP_DYNAMIC, 0, 0, "", f =>
+            {
+                FormDriver.Find<TextBox>(f, "txtSubgroupName").Text = "Born after 1965";
+                AddLine(f, "Person", "Birth date", "Greater than", x => FormDriver.Find<ctlSSDateBox>(x, "txtDate1").DateBoxText = "01/01/1965");
+                AddLine(f, "Person", "Date removed", "Greater than", x => FormDriver.Find<ctlSSDateBox>(x, "txtDate1").DateBoxText = "02/02/2000");
+                DataGridView grd = FormDriver.Find<DataGridView>(f, "grdCriteria");
+                grd.CurrentCell = grd.Rows[0].Cells[0];
+                FormDriver.Click(FormDriver.Find(f, "pnlCommands"), "btnEdit");
+                FormDriver.Click(f, "btnDetailContinue");
+                FormDriver.Click(f, "btnSave");
+            });
+            Assert.Equal("01/01/1965", db.Scalar("SELECT SearchValue1 FROM SubgroupDynamicDetail WHERE SubgroupID = " + id + " AND FieldID = 1216"));
+        }
+    }
+
     private static ctlSSListBox List(Form f, string name) { return FormDriver.Find<ctlSSListBox>(f, name); }
 
     private static string[] Names(ctlSSListBox lst)

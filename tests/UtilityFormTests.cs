@@ -106,12 +106,12 @@ public class UtilityFormTests
     {
         using (TestDb db = new TestDb())
         {
-            db.Exec("INSERT INTO UserSecurity (UserID, FirstName, LastName, IsActive) VALUES ('JDOE', 'John', 'Doe', True), ('OLD', 'Olga', 'Old', False)");
+            db.Exec("INSERT INTO UserSecurity (UserID, FirstName, LastName, IsActive) VALUES ('JDOE', 'John', 'Doe', True), ('DOE', 'Zoe', 'Doe', True), ('OLD', 'Olga', 'Old', False)");
             CheckedListBox lbx = new CheckedListBox();
             string cs = db.ConnectionString, selected = "JDOE+";
             Assert.True(SS_UserInfo.LoadCheckedListBoxWithUserNames(ref lbx, ref cs, ref selected, true, true));
             ISSToDotNetUserInfo[] users = lbx.Items.Cast<ISSToDotNetUserInfo>().ToArray();
-            Assert.Equal(new[] { "Administrator, System", "Doe, John" }, users.Select(u => u.UserNameLastFirst).ToArray());
+            Assert.Equal(new[] { "Administrator, System", "Doe, John", "Doe, Zoe" }, users.Select(u => u.UserNameLastFirst).ToArray());
             Assert.Equal(new[] { "JDOE" }, lbx.CheckedItems.Cast<ISSToDotNetUserInfo>().Select(u => u.UserID).ToArray());
         }
     }
