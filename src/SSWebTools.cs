@@ -58,6 +58,19 @@ namespace BririMex
             return new SSWS.SSWebServiceClient(binding, new EndpointAddress(WebServiceURL));
         }
 
+        private delegate int XmlCall(SSWS.SSWebServiceClient client, ref string strXML, ref string strError);
+
+        /// <summary>Call for a method that hands XML and the error text back through its two ref strings.</summary>
+        private int CallXml(ref string strXML, ref string strError, XmlCall call)
+        {
+            string _strXML = strXML;
+            string _strError = strError;
+            int result = Call(p => call(p, ref _strXML, ref _strError), W_Failed, m => _strError = m);
+            strXML = _strXML;
+            strError = _strError;
+            return result;
+        }
+
         /// <summary>Calls the client and closes it; after a fault it aborts it and reports the failure.</summary>
         private T Call<T>(Func<SSWS.SSWebServiceClient, T> call, T failed, Action<string> onError)
         {
@@ -126,52 +139,27 @@ namespace BririMex
 
         public int GetAttendanceBatchListXML(byte bytVersion, string strChurchDatabaseToken, int intWhichBatches, ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.GetAttendanceBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.GetAttendanceBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref x, ref e));
         }
 
         public int GetAttendanceBatchDetailXML(byte bytVersion, string strChurchDatabaseToken, int intWebBatchID, ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.GetAttendanceBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.GetAttendanceBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref x, ref e));
         }
 
         public int GetOfferingBatchListXML(byte bytVersion, string strChurchDatabaseToken, int intWhichBatches, ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.GetOfferingBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.GetOfferingBatchListXML(bytVersion, strChurchDatabaseToken, intWhichBatches, ref x, ref e));
         }
 
         public int GetOfferingBatchDetailXML(byte bytVersion, string strChurchDatabaseToken, int intWebBatchID, ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.GetOfferingBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.GetOfferingBatchDetailXML(bytVersion, strChurchDatabaseToken, intWebBatchID, ref x, ref e));
         }
 
         public int ProcessRecordDeletions(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.ProcessRecordDeletions(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.ProcessRecordDeletions(ref x, ref e));
         }
 
         public bool RegisterCustomerAccount(string strTORRILIOAccount, string strOrderOrInvoiceNumber, ref bool bSupportIsActive, ref bool bNoSupportContractFound, ref DateTime dteContractEndDate, ref string strCustomerWebToken, ref string strError)
@@ -218,72 +206,37 @@ namespace BririMex
 
         public int UpdateAttendanceEvents(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateAttendanceEvents(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateAttendanceEvents(ref x, ref e));
         }
 
         public int UpdateChurchInformation(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateChurchInformation(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateChurchInformation(ref x, ref e));
         }
 
         public int UpdateContributionFunds(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateContributionFunds(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateContributionFunds(ref x, ref e));
         }
 
         public int UpdateContributors(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateContributors(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateContributors(ref x, ref e));
         }
 
         public int UpdateEventEnrollees(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateEventEnrollees(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateEventEnrollees(ref x, ref e));
         }
 
         public int UpdatePeople(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdatePeople(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdatePeople(ref x, ref e));
         }
 
         public int UpdateUserSecurity(ref string strXML, ref string strError)
         {
-            string _strXML = strXML;
-            string _strError = strError;
-            int result = Call(p => p.UpdateUserSecurity(ref _strXML, ref _strError), W_Failed, m => _strError = m);
-            strXML = _strXML;
-            strError = _strError;
-            return result;
+            return CallXml(ref strXML, ref strError, (SSWS.SSWebServiceClient p, ref string x, ref string e) => p.UpdateUserSecurity(ref x, ref e));
         }
 
         public string GetWebServiceVersion()
