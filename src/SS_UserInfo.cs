@@ -412,12 +412,13 @@ namespace BririMex
                 // Select users in the list whose IDs are contained in the string parameter using global user ID delimiter.
                 if (strUserIDsToSelect.Contains(gucUserIDDelimiter) && lbx.Items.Count > 0)
                 {
+                    // Whole entries of the delimited list are matched, so "2+" does not select
+                    // the user "12".
+                    string[] strUserIDs = strUserIDsToSelect.Split(new[] { gucUserIDDelimiter }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < lbx.Items.Count; i++)
                     {
                         Cls_UserDetail p = (Cls_UserDetail)lbx.Items[i];
-                        // Whole entries of the delimited list are matched, so "2+" does not
-                        // select the user "12".
-                        if (Array.IndexOf(strUserIDsToSelect.Split(new[] { gucUserIDDelimiter }, StringSplitOptions.RemoveEmptyEntries), p.UserID) >= 0)
+                        if (Array.IndexOf(strUserIDs, p.UserID) >= 0)
                         {
                             lbx.SetItemChecked(lbx.Items.IndexOf(p), true); // Check the user
                         }
