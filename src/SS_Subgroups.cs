@@ -102,7 +102,7 @@ namespace BririMex
                     strWHERE = strWHERE + "(IsMembership = False OR IsMembership = " + bIsMembershipSuper.ToString()
                                         + ") AND (IsAttendance = False OR IsAttendance = " + bIsAttendanceSuper.ToString()
                                         + ") AND (IsContributions = False OR IsContributions = " + bIsContributionsSuper.ToString()
-                                        + ") AND (IsRestrictedByUserID = False OR UserIDs LIKE ?) ";
+                                        + ") AND (IsRestrictedByUserID = False OR ('" + gucSubgroupUserIDDelimiter + "' & UserIDs) LIKE ?) ";
                 }
 
                 if (strWHERE.Length > 0) strSQL = strSQL + "WHERE " + strWHERE + " ";
@@ -111,10 +111,10 @@ namespace BririMex
                 {
                     cnn.Open();
                     OleDbCommand cmnd = new OleDbCommand(strSQL, cnn);
-                    // UserIDs holds IDs each followed by '+'. The pattern "%id+%" matches the
-                    // user's ID as a whole entry, so "%7+%" needs the text "7+". It can also match
-                    // longer IDs that end in the same digits, such as "17+".
-                    if (!bIsSysAdmin) cmnd.Parameters.AddWithValue("@UserIDPattern", "%" + strUserID + gucSubgroupUserIDDelimiter + "%");
+                    // UserIDs holds IDs each followed by '+'. With a '+' put in front, the pattern
+                    // "%+id+%" matches the user's ID only as a whole entry, so "%+7+%" finds "+7+"
+                    // but not "+17+".
+                    if (!bIsSysAdmin) cmnd.Parameters.AddWithValue("@UserIDPattern", "%" + gucSubgroupUserIDDelimiter + strUserID + gucSubgroupUserIDDelimiter + "%");
                     OleDbDataReader reader = cmnd.ExecuteReader(CommandBehavior.Default);
 
                     cbo.Items.Clear();
@@ -339,11 +339,11 @@ namespace BririMex
             {
                 if (strSubgroupType == SubgroupType_Dynamic)   //Dynamic subgroup; run it!
                 {
-                    AddOrSubtractDynamicSubgroup(ref cnn, intSubgroupID, true, ref lstPersonIDs, bIncludeSecondContributor);
+                    if (!AddOrSubtractDynamicSubgroup(ref cnn, intSubgroupID, true, ref lstPersonIDs, bIncludeSecondContributor)) return false;
                 }
                 else if (strSubgroupType == SubgroupType_Static)    //Static subgroup; run it!
                 {
-                    AddOrSubtractStaticSubgroup(ref cnn, intSubgroupID, true, ref lstPersonIDs);
+                    if (!AddOrSubtractStaticSubgroup(ref cnn, intSubgroupID, true, ref lstPersonIDs)) return false;
                 }
                 else if (strSubgroupType == SubgroupType_Combined)  //Combined subgroup: process the "start with" subgroup first, then each of the other subgroups.
                 {
@@ -403,11 +403,11 @@ namespace BririMex
                                     // Members of a combined subgroup are always taken with the
                                     // primary contributor only, whatever bIncludeSecondContributor
                                     // is set to.
-                                    AddOrSubtractDynamicSubgroup(ref cnn, intThisSubgroupID, cls.IsAdd(i), ref lstPersonIDs, false);
+                                    if (!AddOrSubtractDynamicSubgroup(ref cnn, intThisSubgroupID, cls.IsAdd(i), ref lstPersonIDs, false)) return false;
                                 }
                                 else // == SubgroupType_Static
                                 {
-                                    AddOrSubtractStaticSubgroup(ref cnn, intThisSubgroupID, cls.IsAdd(i), ref lstPersonIDs);
+                                    if (!AddOrSubtractStaticSubgroup(ref cnn, intThisSubgroupID, cls.IsAdd(i), ref lstPersonIDs)) return false;
                                 }
                             }
                         }
@@ -639,9 +639,9 @@ namespace BririMex
                     {
                         // For text, NOT EQUAL compares the trimmed text with NULLs turned into
                         // empty strings, so people with an empty field count as different from the
-                        // value.
+                        // value. For dates, a missing date counts as different too.
                         if (bytDataType == (Byte)geSubgroupDataType.Text) strSQL.Append("TRIM('' & " + strFieldSQL + ") ");
-                        else if (bytDataType == (Byte)geSubgroupDataType.Date) strSQL.Append("(" + strFieldSQL + " = NULL) OR (" + strFieldSQL + " ");
+                        else if (bytDataType == (Byte)geSubgroupDataType.Date) strSQL.Append(strFieldSQL + " IS NULL OR " + strFieldSQL + " ");
                         else strSQL.Append(strFieldSQL + " ");
                     }
                     else strSQL.Append(strFieldSQL + " ");
@@ -1024,13 +1024,15 @@ namespace BririMex
         /// <returns>True if successful; otherwise, false.</returns>
         public static Boolean CreateAndFillSubgroupTempTable(ref String strConnection, Int32 intSubgroupID, String strSubgroupType, ref String strTempTableName, bool bIncludeSecondContributor)
         {
+            OleDbConnection cnn = null;
             try
             {
                 List<Int32> lstPeopleIDs = new List<Int32>();
 
-                OleDbConnection cnn = new OleDbConnection(strConnection);
+                cnn = new OleDbConnection(strConnection);
                 cnn.Open();
-                AddAndRemoveSubgroups(ref cnn, ref strSubgroupType, intSubgroupID, ref lstPeopleIDs, bIncludeSecondContributor);
+                // A subgroup query that failed has already been reported; no list is written.
+                if (!AddAndRemoveSubgroups(ref cnn, ref strSubgroupType, intSubgroupID, ref lstPeopleIDs, bIncludeSecondContributor)) return false;
                 // The list is deduplicated first because the temp table's PersonID is a primary
                 // key, and a repeated insert would fail.
                 List<Int32> lstNoDupes = lstPeopleIDs.AsQueryable().Distinct().ToList();
@@ -1066,8 +1068,8 @@ namespace BririMex
                     }
                 }
 
-                // This overload owns its connection and closes it. The overload below leaves the
-                // caller's connection open.
+                // This overload owns its connection and closes it, on the error path too. The
+                // overload below leaves the caller's connection open.
                 cnn.Close();
 
                 return true;
@@ -1076,6 +1078,10 @@ namespace BririMex
             {
                 SS_UI.ProcessError(ex, 0, mstrClassName, MethodBase.GetCurrentMethod().Name, 0);
                 return false;
+            }
+            finally
+            {
+                if (cnn != null) cnn.Dispose();
             }
         }
 
@@ -1092,7 +1098,7 @@ namespace BririMex
             try
             {
                 List<Int32> lstPeopleIDs = new List<Int32>();
-                AddAndRemoveSubgroups(ref cnn, ref strSubgroupType, intSubgroupID, ref lstPeopleIDs, bIncludeSecondContributor);
+                if (!AddAndRemoveSubgroups(ref cnn, ref strSubgroupType, intSubgroupID, ref lstPeopleIDs, bIncludeSecondContributor)) return false;
                 List<Int32> lstNoDupes = lstPeopleIDs.AsQueryable().Distinct().ToList();
 
                 //If a new temp table name has not been specified, create it; otherwise, make sure it is empty.
@@ -1408,14 +1414,13 @@ namespace BririMex
                                 }
                                 else if (strOperator == mucIsBlank)
                                 {
-                                    // Blank checks on aggregates are written as "IS" plus the
-                                    // delimited first value. With an empty date value, this gives
-                                    // "IS NULL".
-                                    strGROUPBY = strGROUPBY + "IS " + DelimitSubgroupSearchValue(strValue1, bytDataTypeID, "");
+                                    // Blank checks on aggregates test the aggregate for NULL,
+                                    // whatever the field's data type.
+                                    strGROUPBY = strGROUPBY + "IS NULL";
                                 }
                                 else if (strOperator == mucIsNotBlank)
                                 {
-                                    strGROUPBY = strGROUPBY + "IS NOT " + DelimitSubgroupSearchValue(strValue1, bytDataTypeID, "");
+                                    strGROUPBY = strGROUPBY + "IS NOT NULL";
                                 }
                                 else
                                 {
@@ -2377,6 +2382,10 @@ namespace BririMex
                             cmnd.CommandText = "DELETE FROM Subgroup WHERE SubgroupID = " + mintSubgroupID.ToString() + ";";
                             cmnd.ExecuteNonQuery();
                         }
+                    }
+                    else
+                    {
+                        return false;   //No connection, so nothing was deleted.
                     }
 
                     return true;

@@ -222,10 +222,11 @@ namespace BririMex
 
         private void LoadSubgroupDetails()
         {
+            OleDbConnection selectConnection = null;
             try
             {
                 string cmdText = this.BuildSQL().ToString();
-                OleDbConnection selectConnection = new OleDbConnection(this.mstrConnectionString);
+                selectConnection = new OleDbConnection(this.mstrConnectionString);
                 selectConnection.Open();
                 OleDbCommand selectCommand = new OleDbCommand(cmdText, selectConnection);
                 DataTable dataTable = new DataTable();
@@ -251,6 +252,10 @@ namespace BririMex
                 string declaringType = MethodBase.GetCurrentMethod().DeclaringType.Name;
                 string name = MethodBase.GetCurrentMethod().Name;
                 SS_UI.ProcessErrorDotNet(ref local1, (Form)this, ex1, string.Empty, declaringType, name, 0, string.Empty);
+            }
+            finally
+            {
+                if (selectConnection != null) selectConnection.Dispose();
             }
         }
 

@@ -752,9 +752,10 @@ namespace BririMex
 
 		private void LoadComboBoxes()
 		{
+			OleDbConnection dbConn = null;
 			try
 			{
-				OleDbConnection dbConn = new OleDbConnection(mstrConnectionString);
+				dbConn = new OleDbConnection(mstrConnectionString);
 				dbConn.Open();
 
 				cboSubgroupCategory.PopulateComboBoxItems(ref dbConn, true);
@@ -823,10 +824,15 @@ namespace BririMex
 			{
 				SS_UI.ProcessErrorDotNet(ref mxmlAppInfo, this, ex, "", MethodInfo.GetCurrentMethod().DeclaringType.Name, MethodInfo.GetCurrentMethod().Name);
 			}
+			finally
+			{
+				if (dbConn != null) dbConn.Dispose();
+			}
 		}
 
 		private bool SaveSubgroupData()
 		{
+			OleDbConnection dbConn = null;
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
@@ -907,7 +913,7 @@ namespace BririMex
 				mclsSubgroup.mlstCombinedSubgroupDetail.Add(clsCombDetail);
 
 				// save the subgroup
-				OleDbConnection dbConn = new OleDbConnection(mstrConnectionString);
+				dbConn = new OleDbConnection(mstrConnectionString);
 				dbConn.Open();
 
 				// Mode 0 inserts a row and mode 1 updates one. Copy mode reaches this point as
@@ -934,6 +940,7 @@ namespace BririMex
 
 			finally
 			{
+				if (dbConn != null) dbConn.Dispose();
 				Cursor.Current = Cursors.Default;
 			}
 		}

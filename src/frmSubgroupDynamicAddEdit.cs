@@ -664,16 +664,16 @@ namespace BririMex
 
         private bool LoadData(int intSubgroupID)
         {
+            OleDbConnection clsCN = null;
             try
             {
 
                 // An ID of zero or less loads nothing and leaves mclsSubgroup as it was.
                 if (intSubgroupID > 0)
                 {
-                    OleDbConnection clsCN = new OleDbConnection(mstrConnectionString);
+                    clsCN = new OleDbConnection(mstrConnectionString);
                     mclsSubgroup.DB_Read(ref clsCN, intSubgroupID);
                     clsCN.Close();
-                    clsCN.Dispose();
 
                     return true;//Success!
                 }
@@ -687,6 +687,10 @@ namespace BririMex
                 SS_UI.ProcessErrorDotNet(ref mxmlAppInfo, this, ex, string.Empty, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, 0, string.Empty);
                 return false;
+            }
+            finally
+            {
+                if (clsCN != null) clsCN.Dispose();
             }
         }
 
@@ -1389,19 +1393,23 @@ namespace BririMex
 
         private void LoadUserDefinedComboBoxes()
         {
+            OleDbConnection clsCN = null;
             try
             {
                 // The category combo is filled from the database each time the form opens.
-                OleDbConnection clsCN = new OleDbConnection(mstrConnectionString);
+                clsCN = new OleDbConnection(mstrConnectionString);
                 clsCN.Open();
                 cboSubgroupCategory.PopulateComboBoxItems(ref clsCN, true);
                 clsCN.Close();
-                clsCN.Dispose();
             }
             catch (Exception ex)
             {
                 SS_UI.ProcessErrorDotNet(ref mxmlAppInfo, this, ex, string.Empty, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, 0, string.Empty);
+            }
+            finally
+            {
+                if (clsCN != null) clsCN.Dispose();
             }
         }
 
@@ -1457,8 +1465,10 @@ namespace BririMex
                 }
                 else
                 {
-                    // A single stored value is matched whole against the list.
-                    int intIndex = lboText1.FindStringExact(clsDetailLine.SearchValue1);
+                    // A single stored value is matched whole against the list; a stored gender
+                    // code maps to its list text as above.
+                    string strSingleValue = clsField.FieldID != 1207 ? clsDetailLine.SearchValue1 : (clsDetailLine.SearchValue1 == "F" ? "Female" : "Male");
+                    int intIndex = lboText1.FindStringExact(strSingleValue);
                     if (intIndex >= 0)
                     {
                         lboText1.SetItemChecked(intIndex, true);
@@ -1659,6 +1669,7 @@ namespace BririMex
 
         private bool SaveSubgroupData()
         {
+            OleDbConnection clsCN = null;
             try
             {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
@@ -1684,7 +1695,7 @@ namespace BririMex
                     mclsSubgroup.AddDynamicSubgroupDetailLine(ref clsLine);
                 }
 
-                OleDbConnection clsCN = new OleDbConnection(mstrConnectionString);
+                clsCN = new OleDbConnection(mstrConnectionString);
                 clsCN.Open();
                 // Only add (0) and change (1) write anything. Copy has already been turned into 0
                 // in SetupUI.
@@ -1697,7 +1708,6 @@ namespace BririMex
                     bResult = mclsSubgroup.DB_Update(ref clsCN);
                 }
                 clsCN.Close();
-                clsCN.Dispose();
 
                 return bResult;
             }
@@ -1709,6 +1719,7 @@ namespace BririMex
             }
             finally
             {
+                if (clsCN != null) clsCN.Dispose();
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
             }
         }

@@ -439,19 +439,23 @@ namespace BririMex
 
         private void LoadUserDefinedComboBoxes()
         {
+            OleDbConnection oConn = null;
             try
             {
-                OleDbConnection oConn = new OleDbConnection(mstrConnectionString);
+                oConn = new OleDbConnection(mstrConnectionString);
                 oConn.Open();
 
                 cboSubgroupCategory.PopulateComboBoxItems(ref oConn, true);
 
                 oConn.Close();
-                oConn.Dispose();
             }
             catch (Exception ex)
             {
                 SS_UI.ProcessErrorDotNet(ref mxmlAppInfo, this, ex, String.Empty, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, 0, String.Empty);
+            }
+            finally
+            {
+                if (oConn != null) oConn.Dispose();
             }
         }
 
@@ -542,6 +546,7 @@ namespace BririMex
 
         private bool SaveSubgroupData()
         {
+            OleDbConnection oConn = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -559,7 +564,7 @@ namespace BririMex
                     mclsSubgroup.mlstStaticSubgroupPeople.Add(new SS_Data.SS_KeyValuePair(item.Key, item.Value));
                 }
 
-                OleDbConnection oConn = new OleDbConnection(mstrConnectionString);
+                oConn = new OleDbConnection(mstrConnectionString);
                 oConn.Open();
                 if (msiAddEditMode == 0) { b = mclsSubgroup.DB_Insert(ref oConn); }
                 else if (msiAddEditMode == 1) { b = mclsSubgroup.DB_Update(ref oConn); }
@@ -574,6 +579,7 @@ namespace BririMex
             }
             finally
             {
+                if (oConn != null) oConn.Dispose();
                 Cursor.Current = Cursors.Default;
             }
         }

@@ -97,4 +97,29 @@ public class DatabaseTests
             Assert.Empty(db.Messages);
         }
     }
+
+    [Fact]
+    public void NotEqualToADateAndBlankTotalFindTheirPeople()
+    {
+        using (TestDb db = new TestDb())
+        {
+            int ann = db.AddPerson("Ann", "Smith", "F", true, "01/02/1970"), bob = db.AddPerson("Bob", "Smith", "M", true, "03/04/1968");
+            db.AddPerson("Cy", "Lee", "M", true);
+            db.Exec("INSERT INTO Contributor (Person1ID, Person2ID, Envelope) VALUES (" + ann + ", 0, 100), (" + bob + ", 0, 101)");
+            db.Exec("INSERT INTO Offering (Envelope, Amount) VALUES (100, NULL), (101, 25)");
+            var notThen = new SS_Subgroups.Cls_Subgroup { SubgroupName = "Not born 1/2/1970", SubgroupType = SS_Subgroups.SubgroupType_Dynamic };
+            var neverGave = new SS_Subgroups.Cls_Subgroup { SubgroupName = "No amount", SubgroupType = SS_Subgroups.SubgroupType_Dynamic };
+            var date = Line(1, 1216, 30, "01/02/1970");
+            var total = Line(1, 3515, 40, "");
+            notThen.AddDynamicSubgroupDetailLine(ref date);
+            neverGave.AddDynamicSubgroupDetailLine(ref total);
+            OleDbConnection cnn = db.Open();
+            Assert.True(notThen.DB_Insert(ref cnn));
+            Assert.True(neverGave.DB_Insert(ref cnn));
+            Assert.Equal(1, SS_Subgroups.GetSubgroupPersonCount(ref cnn, notThen.SubgroupID, SS_Subgroups.SubgroupType_Dynamic, false));
+            Assert.Equal(1, SS_Subgroups.GetSubgroupPersonCount(ref cnn, neverGave.SubgroupID, SS_Subgroups.SubgroupType_Dynamic, false));
+            cnn.Close();
+            Assert.Empty(db.Messages);
+        }
+    }
 }

@@ -137,6 +137,24 @@ public class SubgroupTests
         }
     }
 
+    [Fact]
+    public void AGenderLineReopenedForEditHasItsStoredValueChecked()
+    {
+        using (TestDb db = Church())
+        {
+            int men = SaveDynamic(db, "Men", 1207, 10, "M");
+            string[] ticked = null;
+            Show(VelroLor.FORM_SUBGROUP_DYNAMIC, 1, men, "", f =>
+            {
+                DataGridView grd = FormDriver.Find<DataGridView>(f, "grdCriteria");
+                grd.CurrentCell = grd.Rows[0].Cells[0];
+                FormDriver.Click(FormDriver.Find(f, "pnlCommands"), "btnEdit");
+                ticked = FormDriver.Find<CheckedListBox>(f, "lboText1").CheckedItems.Cast<object>().Select(o => o.ToString()).ToArray();
+            });
+            Assert.Equal(new[] { "Male" }, ticked);
+        }
+    }
+
     private static ctlSSListBox List(Form f, string name) { return FormDriver.Find<ctlSSListBox>(f, name); }
 
     private static string[] Names(ctlSSListBox lst)
@@ -312,6 +330,22 @@ public class SubgroupTests
         }
     }
 
+
+    [Fact]
+    public void ARestrictedSubgroupIsListedOnlyForTheUsersItNames()
+    {
+        using (TestDb db = Church())
+        {
+            int men = SaveDynamic(db, "Men", 1207, 10, "M"), women = SaveDynamic(db, "Women", 1207, 10, "F");
+            db.Exec("UPDATE Subgroup SET IsRestrictedByUserID = True, UserIDs = 'AJO+' WHERE SubgroupID = " + men);
+            db.Exec("UPDATE Subgroup SET IsRestrictedByUserID = True, UserIDs = 'BOB+JO+' WHERE SubgroupID = " + women);
+            string[] seen = null;
+            string error = "";
+            FormDriver.Run(() => new VelroLor().ShowDotNETModalForm("<AppInfo/>", VelroLor.FORM_SELECT_SUBGROUP, "JO", ref error),
+                f => seen = Items(FormDriver.Find<ComboBox>(f, "cboSubgroups")));
+            Assert.Contains("Women", Assert.Single(seen));
+        }
+    }
 
     [Fact]
     public void HarmlessMistakesGetTheFormsOwnMessages()
