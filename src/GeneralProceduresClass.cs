@@ -67,15 +67,15 @@ namespace BririMex
             //-------------------------------------------------------------------------------------------
             else if (str2.ToUpper() == GET_DRIVE_LETTER_OR_SERVER_SHARENAME)
             {
-                // Only the first character is checked: any path starting with A-Z counts as a
-                // local drive, and Substring(0, 3) throws if str1 has fewer than three characters,
-                // e.g. "C:".
-                if (Convert.ToByte(Convert.ToChar(str1.Substring(0, 1).ToUpper())) >= 65 &&
+                // A letter A-Z followed by a colon is a local drive; a bare "C:" gives "C:" and an
+                // empty rest. A relative path such as "Data\x" is neither a drive nor a share.
+                if (str1.Length >= 2 && str1[1] == ':' &&
+                    Convert.ToByte(Convert.ToChar(str1.Substring(0, 1).ToUpper())) >= 65 &&
                     Convert.ToByte(Convert.ToChar(str1.Substring(0, 1).ToUpper())) <= 90)
                 {   //This is a local drive name, first char uppercase ASCII table
                     // For "C:\Data\x.txt" the first part is "C:\" and the rest is "\Data\x.txt";
                     // the rest starts at index 2 so it keeps its leading backslash.
-                    returnString = intReturn == RETURN_PATH_OR_FIRST_PART ? str1.Substring(0, 3) : str1.Substring(2);
+                    returnString = intReturn == RETURN_PATH_OR_FIRST_PART ? str1.Substring(0, Math.Min(3, str1.Length)) : str1.Substring(2);
                 }
                 else if (str1.StartsWith("\\"))
                 {   //This is a server/share path

@@ -156,9 +156,8 @@ namespace BririMex
                         if (oRdr.HasRows == true)
                         {
                             oRdr.Read();
-                            // MAX over no rows still returns one row holding NULL, so this cast
-                            // throws on an empty table or filter and the catch returns 0.
-                            xNextID = (int)oRdr["NewIdentity"];
+                            // MAX over no rows still returns one row holding NULL, which gives 0.
+                            if (oRdr["NewIdentity"] != DBNull.Value) xNextID = (int)oRdr["NewIdentity"];
                         }
                     }
                 }

@@ -143,10 +143,10 @@ namespace BririMex
             string strReturn = "";
             try
             {
-                Ping p = new Ping();
                 // A host that cannot be resolved or pinged throws, and the exception message is
                 // returned, which never equals "SUCCESS".
-                strReturn = p.Send(strURL2Ping).Status.ToString();
+                using (Ping p = new Ping())
+                    strReturn = p.Send(strURL2Ping).Status.ToString();
             }
             catch (System.Exception err)
             {
@@ -180,11 +180,10 @@ namespace BririMex
         {
             string strReturn = "";
 
-            Ping p = new Ping();
-
             try
             {
-                strReturn = p.Send(pingThis).Status.ToString();
+                using (Ping p = new Ping())
+                    strReturn = p.Send(pingThis).Status.ToString();
             }
             catch (System.Exception err)
             {
@@ -229,9 +228,8 @@ namespace BririMex
                 // no topic ID, the browser opens even when offline.
                 if (mbDidWebPingPass == false && sHID > 0)
                 {
-                    // CodeBase is a file URI, so the directory name may keep a file: prefix. The
-                    // help file path is built from it.
-                    string strPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    // CodeBase is a file URI, so its local path gives the folder of the help file.
+                    string strPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                     if (strPath.EndsWith(@"\") == false) { strPath += @"\"; }
                     Help.ShowHelp(ctl, strPath + "staff8.chm", HelpNavigator.TopicId, sHID.ToString());
                 }

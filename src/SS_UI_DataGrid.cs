@@ -430,9 +430,8 @@ namespace BririMex
 
             public override Boolean Equals(Object obj)
             {
-                // Comparing with any other type, or with null, throws instead of returning false.
-                // Because of that, the null check below is never reached with a null argument.
-                if (!(obj is Cls_DataGridColumnDefinition)) throw new ArgumentException("unknown type: " + obj.GetType().ToString());
+                // Null or any other type is not equal.
+                if (!(obj is Cls_DataGridColumnDefinition)) return false;
 
                 Cls_DataGridColumnDefinition other = obj as Cls_DataGridColumnDefinition;
                 if (other == null)

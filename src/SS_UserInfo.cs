@@ -293,18 +293,20 @@ namespace BririMex
                 cls.IsActive = this.IsActive;
                 cls.PreferredMapProvider = this.PreferredMapProvider;
                 cls.IsSysAdmin = this.IsSysAdmin;
-                cls.IsMembershipSuper = this.IsMembershipSuper;
-                cls.IsAttendanceSuper = this.IsAttendanceSuper;
-                cls.IsContributionsSuper = this.IsContributionsSuper;
-                cls.IsFinanceSuper = this.IsFinanceSuper;
-                cls.IsSchedulerSuper = this.IsSchedulerSuper;
-                cls.HasMembershipSubgroupsAccess = this.HasMembershipSubgroupsAccess;
-                cls.HasAttendanceSubgroupsAccess = this.HasAttendanceSubgroupsAccess;
-                cls.HasContributionsSubgroupsAccess = this.HasContributionsSubgroupsAccess;
-                cls.HasVisitsAccess = this.HasVisitsAccess;
-                cls.WebAttendanceBatch = this.WebAttendanceBatch;
-                cls.WebOfferingBatch = this.WebOfferingBatch;
-                cls.WebEnvelopeNames = this.WebEnvelopeNames;
+                // The stored flags are copied, not the getters, which add the rights that admin
+                // and Super flags grant.
+                cls.IsMembershipSuper = this.mbIsMembershipSuper;
+                cls.IsAttendanceSuper = this.mbIsAttendanceSuper;
+                cls.IsContributionsSuper = this.mbIsContributionsSuper;
+                cls.IsFinanceSuper = this.mbIsFinanceSuper;
+                cls.IsSchedulerSuper = this.mbIsSchedulerSuper;
+                cls.HasMembershipSubgroupsAccess = this.mbHasMembershipSubgroupsAccess;
+                cls.HasAttendanceSubgroupsAccess = this.mbHasAttendanceSubgroupsAccess;
+                cls.HasContributionsSubgroupsAccess = this.mbHasContributionsSubgroupsAccess;
+                cls.HasVisitsAccess = this.mbHasVisitsAccess;
+                cls.WebAttendanceBatch = this.mbWebAttendanceBatch;
+                cls.WebOfferingBatch = this.mbWebOfferingBatch;
+                cls.WebEnvelopeNames = this.mbWebEnvelopeNames;
                 cls.IsWebSyncRequired = this.IsWebSyncRequired;
                 cls.LastLoginDate = this.LastLoginDate;
             }
@@ -368,9 +370,8 @@ namespace BririMex
                 {
                     Conn.Open();
 
-                    OleDbCommand Command = new OleDbCommand(gucSQL, Conn);
-
                     //Create comand and execute the sql
+                    using (OleDbCommand Command = new OleDbCommand(gucSQL, Conn))
                     using (OleDbDataReader reader = Command.ExecuteReader())
                     {
                         lbx.Items.Clear();

@@ -26,12 +26,18 @@ namespace BririMex
             cnnTemp.Open();
             cmd.CommandText = "SELECT * FROM [Version];";
 
-            using (OleDbDataReader dbRead = cmd.ExecuteReader(System.Data.CommandBehavior.SingleRow))
+            try
             {
-                dbRead.Read();
-                DatabaseGuid = TypeExtensions.ConvertNullToString(dbRead, "DatabaseID");
+                using (OleDbDataReader dbRead = cmd.ExecuteReader(System.Data.CommandBehavior.SingleRow))
+                {
+                    dbRead.Read();
+                    DatabaseGuid = TypeExtensions.ConvertNullToString(dbRead, "DatabaseID");
+                }
             }
-            cnnTemp.Close();
+            finally
+            {
+                cnnTemp.Close();
+            }
         }
         #endregion
 
@@ -93,11 +99,12 @@ namespace BririMex
                 }
                 else if ((i % 3) == 1)
                 {
-                    sstr.AppendChar(Convert.ToChar(strMD5.Substring(i, 1)));
+                    // A key longer than the hash or the table wraps around them.
+                    sstr.AppendChar(Convert.ToChar(strMD5.Substring(i % strMD5.Length, 1)));
                 }
                 else
                 {
-                    sstr.AppendChar(mchrSecure[i]);
+                    sstr.AppendChar(mchrSecure[i % mchrSecure.Length]);
                 }
                 if ((i % 3) == 0 && mchrSecure.Length > i)
                 {
@@ -210,8 +217,7 @@ namespace BririMex
                 if (intNoteID > 0)
                 {
                     strSQL = "SELECT [" + SS_DB.F_Note_Note + "] FROM [" + SS_DB.T_Note + "] WHERE NoteID = " + intNoteID + ";";
-                    OleDbCommand oCmd = new OleDbCommand(strSQL, cnn);
-
+                    using (OleDbCommand oCmd = new OleDbCommand(strSQL, cnn))
                     using (OleDbDataReader oRs = oCmd.ExecuteReader(System.Data.CommandBehavior.SingleResult))
                     {
                         if (oRs.HasRows)
@@ -222,6 +228,8 @@ namespace BririMex
                             {
                                 string strError = string.Empty;
                                 strReturn = BririMex.Temp_Class.EncryptDecryptText(strDatabaseGUID, (byte)'D', strReturn.Substring(6), ref strError);
+                                // A note that cannot be decrypted is reported like any other error.
+                                if (strError.Length > 0) throw new CryptographicException(strError);
                             }
                         }
                     }

@@ -32,6 +32,8 @@ public class CoreRulesTests
         Assert.Equal(@"\Data\x.txt", gpc.CombineOrSplitApartPaths(@"C:\Data\x.txt", drive, GeneralProceduresClass.RETURN_FILENAME_OR_SECOND_PART));
         Assert.Equal(@"\\srv\share", gpc.CombineOrSplitApartPaths(@"\\srv\share\a", drive));
         Assert.Equal("", gpc.CombineOrSplitApartPaths(@"\\srv\share", drive));
+        Assert.Equal("C:", gpc.CombineOrSplitApartPaths("C:", drive));
+        Assert.Equal("", gpc.CombineOrSplitApartPaths(@"Data\x.txt", drive));
     }
 
     [Fact]
@@ -43,6 +45,17 @@ public class CoreRulesTests
         Assert.False(a.Equals(null));
         Assert.Equal(a.GetHashCode(), new SS_Data.SS_KeyValuePair(7, "x").GetHashCode());
         Assert.Throws<ArgumentException>(() => a.Equals("Smith, Ann"));
+    }
+
+    [Fact]
+    public void ACopiedUserKeepsItsOwnRightsAndNotThoseAnAdminIsGranted()
+    {
+        var admin = new SS_UserInfo.Cls_UserDetail { UserID = "JO", IsSysAdmin = true };
+        var copy = new SS_UserInfo.Cls_UserDetail();
+        admin.CreateDeepCopy(ref copy);
+        copy.IsSysAdmin = false;
+        Assert.False(copy.IsMembershipSuper);
+        Assert.False(copy.HasVisitsAccess);
     }
 
     [Fact]

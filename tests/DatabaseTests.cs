@@ -18,6 +18,7 @@ public class DatabaseTests
             Assert.Equal(1, SS_Data.GetNewIdentityValue(ref cnn, "Subgroup", "SubgroupID", "SubgroupName", "Choir", "SubgroupType", "Static"));
             Assert.Equal(0, SS_Data.GetNewIdentityValue(ref cnn, "Subgroup", "SubgroupID", "SubgroupName", "Nobody"));
             cnn.Close();
+            Assert.Empty(db.Messages);
         }
     }
 

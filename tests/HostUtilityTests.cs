@@ -43,7 +43,7 @@ public class HostUtilityTests
     [Fact]
     public void NoteTextIsEncryptedAndDecryptedWithTheDatabaseKey()
     {
-        string error = "", key = Guid.NewGuid().ToString("N");
+        string error = "", key = Guid.NewGuid().ToString("B");
         string secret = ext.EncDecProcedure(key, (byte)'E', "Prefers email", ref error);
         Assert.NotEqual("Prefers email", secret);
         Assert.Equal("Prefers email", ext.EncDecProcedure(key, (byte)'D', secret, ref error));
