@@ -68,7 +68,7 @@ namespace BririMex
                 // flag and clicks btnNext once the form is loading.
                 this.mbAutoClickTheContinueButton = true;
             }
-            Cursor.Current = Cursors.WaitCursor;
+            Cursor.Current = Cursors.Default;
         }
 
         /// <summary>
@@ -901,7 +901,8 @@ namespace BririMex
         }
 
         /// <summary>
-        /// Makes the stored list match ctlSSSelected exactly. People no longer shown are deleted
+        /// Makes the stored list (for an Activity list, its rows of the participation being edited)
+        /// match ctlSSSelected exactly. People no longer shown are deleted
         /// and people newly shown are inserted. For an Activity list, everyone kept gets
         /// strActivityParticipation and a new RevisionDateTime. Example: before {1,2,3}, now
         /// {2,3,4}: 1 is deleted, 2 and 3 are updated (Activity only), and 4 is inserted with null
@@ -926,10 +927,14 @@ namespace BririMex
 
                     oConn.Open();
 
-                    // Reads every PersonID stored under this list name, whatever its category.
+                    // Reads every PersonID stored under this list name. An Activity list is edited
+                    // under one participation, so only the rows of that participation are read,
+                    // and only those can be deleted below.
+                    String strCategory_AND = strActivityParticipation.Length > 0 ? " AND " + fListCategory + " = ?" : "";
                     using (OleDbCommand cmdFind = new OleDbCommand("SELECT PersonID FROM " + strObjName + " WHERE " + fListName + " = " +
-                                                                   SS_DB.QuoteIt(strListName) + ";", oConn))
+                                                                   SS_DB.QuoteIt(strListName) + strCategory_AND + ";", oConn))
                     {
+                        if (strCategory_AND.Length > 0) cmdFind.Parameters.AddWithValue("@Participation", strActivityParticipation);
                         using (OleDbDataReader dr = cmdFind.ExecuteReader(CommandBehavior.Default))
                         {
                             while (dr.Read())
@@ -954,10 +959,11 @@ namespace BririMex
                     using (OleDbCommand oCmd = new OleDbCommand())
                     {
                         oCmd.Connection = oConn;
+                        if (strCategory_AND.Length > 0) oCmd.Parameters.AddWithValue("@Participation", strActivityParticipation);
                         for (int i = 0; i < lstIDsToDelete.Count; i++)
                         {
                             oCmd.CommandText = "DELETE * FROM " + strObjName + " WHERE PersonID = " + lstIDsToDelete[i].ToString() +
-                                               " AND " + fListName + " = " + SS_DB.QuoteIt(strListName) + ";";
+                                               " AND " + fListName + " = " + SS_DB.QuoteIt(strListName) + strCategory_AND + ";";
                             oCmd.ExecuteNonQuery();
                         }
                     }

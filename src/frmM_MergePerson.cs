@@ -436,9 +436,9 @@ namespace BririMex
                 {
                     string[] arrstrName = new string[2];
                     string strName = kvp.Value.ToString();
-                    arrstrName = strName.Split(' ');
+                    arrstrName = strName.Split(',');
                     // Here the last name is taken from the display text: the part before the first
-                    // space with commas removed, so "Smith, John" gives Smith.
+                    // comma, so "Van Dyke, John" gives Van Dyke.
                     string strSQLCommand = "SELECT * FROM " + SS_DB.T_Person + " WHERE LastName = " + QuoteIt(((arrstrName[0].ToString()).Replace(",", "")).Replace("\"", "\"\"")) + " AND Sequence <> 0";
                     this.lboPersonReceivingName.BackColor = System.Drawing.Color.White;
                     this.LoadDataIntoListBoxesForNameSelection(strSQLCommand, false);
@@ -600,6 +600,8 @@ namespace BririMex
                 String strMethodName = System.Reflection.MethodBase.GetCurrentMethod().Name;
                 String strClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 SS_UI.ProcessErrorDotNet(ref this.mxmlAppInfo, this, ex, String.Empty, strClassName, strMethodName);
+                // Envelopes that could not be checked block the merge.
+                bAllowCombination = false;
             }
             return bAllowCombination;
         }// end of CheckIfSourcePersonHasAnEnvelopeInContributions()
@@ -762,9 +764,8 @@ namespace BririMex
             try
             {
                 // All steps share one connection and run without a transaction. Each step catches
-                // and reports its own errors and returns false. Those results are not checked
-                // here, so the remaining steps, the success message and DialogResult OK follow
-                // either way.
+                // and reports its own errors and returns false; the first failure stops the merge,
+                // with no success message and the dialog left open.
                 using (OleDbConnection cnn = new OleDbConnection(this.mstrConnectionString))
                 {
                     cnn.Open();
@@ -772,18 +773,18 @@ namespace BririMex
                         new OleDbCommand(this.mstrDeleteSourceEnvelopeSQL, cnn).ExecuteNonQuery();
                     // UpdatePerson runs first and also hides the source and writes the audit
                     // entry.
-                    this.UpdatePerson(lstColumnNames, arrProperties, cnn);
-                    this.UpdateActivitySkillTraining(SS_DB.T_Activity, SS_DB.F_Activity_Name, cnn);
-                    this.UpdateActivitySkillTraining(SS_DB.T_Skill, SS_DB.F_Skill_Name, cnn);
-                    this.UpdateActivitySkillTraining(SS_DB.T_Training, SS_DB.F_Training_Name, cnn);
-                    this.UpdateVisitsDeaths(SS_DB.T_Visit, cnn);
-                    this.UpdateVisitsDeaths(SS_DB.T_Death, cnn);
-                    this.UpdateAttendance(cnn);
+                    if (!this.UpdatePerson(lstColumnNames, arrProperties, cnn)) return false;
+                    if (!this.UpdateActivitySkillTraining(SS_DB.T_Activity, SS_DB.F_Activity_Name, cnn)) return false;
+                    if (!this.UpdateActivitySkillTraining(SS_DB.T_Skill, SS_DB.F_Skill_Name, cnn)) return false;
+                    if (!this.UpdateActivitySkillTraining(SS_DB.T_Training, SS_DB.F_Training_Name, cnn)) return false;
+                    if (!this.UpdateVisitsDeaths(SS_DB.T_Visit, cnn)) return false;
+                    if (!this.UpdateVisitsDeaths(SS_DB.T_Death, cnn)) return false;
+                    if (!this.UpdateAttendance(cnn)) return false;
                     // Links in vendors, scheduler contacts and AR accounts are cleared, not moved
                     // to the kept person.
-                    this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_Vendor, "PersonID");
-                    this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_SchedulerContact, "PersonID");
-                    this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_ARAccount, SS_DB.F_SS_ID);
+                    if (!this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_Vendor, "PersonID")) return false;
+                    if (!this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_SchedulerContact, "PersonID")) return false;
+                    if (!this.RemoveLinksFromVendorsSchedulerARAccount(cnn, SS_DB.T_ARAccount, SS_DB.F_SS_ID)) return false;
                 }
             }
             catch (Exception ex)
@@ -853,12 +854,10 @@ namespace BririMex
                                 for (Int32 i = 0; i < this.lboPersonReceivingDifferences.Items.Count; i++)
                                 {
                                     // The user's choice is found by removing spaces from each
-                                    // row's text and searching for the field name. This undoes
-                                    // AddSpacesBeforeEveryCapitalLetter: "Photo File Name: x"
-                                    // becomes "PhotoFileName:x". The test is a substring match, so
-                                    // every row whose text contains the name counts, and the last
-                                    // matching row decides.
-                                    if (this.lboPersonReceivingDifferences.Items[i].ToString().Replace(" ", "").Contains(fieldName))
+                                    // row's text and matching the field name before its colon.
+                                    // This undoes AddSpacesBeforeEveryCapitalLetter: "Photo File
+                                    // Name: x" becomes "PhotoFileName:x".
+                                    if (this.lboPersonReceivingDifferences.Items[i].ToString().Replace(" ", "").StartsWith(fieldName + ":"))
                                     {
                                         if (this.lboPersonReceivingDifferences.GetItemChecked(i))
                                         {
@@ -1265,7 +1264,7 @@ namespace BririMex
                         OleDbCommand cmdUpdateData = new OleDbCommand(strbSQLCommand.ToString(), cnn);
                         cmdUpdateData.ExecuteNonQuery();
 
-                        if (this.marrPersonArray[this.mbytReceivingRecord].GradeNumber.ToString() != string.Empty || int.Parse(this.marrPersonArray[this.mbytReceivingRecord].GradeNumber.ToString()) != 0)
+                        if (this.marrPersonArray[this.mbytReceivingRecord].GradeNumber.ToString() != string.Empty && int.Parse(this.marrPersonArray[this.mbytReceivingRecord].GradeNumber.ToString()) != 0)
                         {
                             this.lboChangedFields.Items.Add("GradeNumber: " + this.marrPersonArray[this.mbytReceivingRecord].GradeNumber.ToString() + " --> " + this.marrPersonArray[bytChosenPerson].GradeNumber.ToString());
                         }
@@ -1411,7 +1410,9 @@ namespace BririMex
                 if (strNoteReceiving == string.Empty && strNoteSource != string.Empty)
                 {
                     strbSQLCommand.Clear();
-                    strbSQLCommand.Append("UPDATE " + strCurrentTable + " SET NoteID = " + QuoteIt(strNoteIDSource) + " WHERE PersonID = " + this.marrPersonArray[this.mbytReceivingRecord].PersonID.ToString());
+                    // Only the kept row that the receiving query names is pointed at the note, such
+                    // as one year's attendance summary.
+                    strbSQLCommand.Append("UPDATE " + strCurrentTable + " SET NoteID = " + QuoteIt(strNoteIDSource) + strSQLCommandReceiving.Substring(strSQLCommandReceiving.IndexOf(" WHERE ")));
                     OleDbCommand cmdNoteIDModify = new OleDbCommand(strbSQLCommand.ToString(), cnn);
                     cmdNoteIDModify.ExecuteNonQuery();
                 }
@@ -1775,7 +1776,7 @@ namespace BririMex
                                     {
                                         while (rdrAttendance4.Read())
                                         {
-                                            if (rdrAttendance4[SS_DB.F_AttendanceSummary_Total] != null)
+                                            if (rdrAttendance4[SS_DB.F_AttendanceSummary_Total] != DBNull.Value)
                                             { intTotal[i] = int.Parse(rdrAttendance4[SS_DB.F_AttendanceSummary_Total].ToString()); }
                                             else
                                             { intTotal[i] = 0; }
@@ -1809,7 +1810,7 @@ namespace BririMex
                                         {
                                             while (rdrAttendance4.Read())
                                             {
-                                                if (rdrAttendance4[SS_DB.F_AttendanceSummary_TotalType + intType.ToString()] != null)
+                                                if (rdrAttendance4[SS_DB.F_AttendanceSummary_TotalType + intType.ToString()] != DBNull.Value)
                                                 { intTotal[i2] += int.Parse(rdrAttendance4[SS_DB.F_AttendanceSummary_TotalType + intType.ToString()].ToString()); }
                                                 else
                                                 { intTotal[i2] = 0; }
@@ -1992,12 +1993,13 @@ namespace BririMex
             {
                 OleDbCommand cmdSqlUpdateData = new OleDbCommand(strSQLCommand.ToString(), cnn);
                 cmdSqlUpdateData.ExecuteNonQuery();
-                // The caller's builder is cleared only after a successful run. Callers rely on
+                // The caller's builder is cleared after each run, failed or not. Callers rely on
                 // this and Append the next statement without clearing first.
                 strSQLCommand.Clear();
             }
             catch (Exception ex)
             {
+                strSQLCommand.Clear();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 String strMethodName = System.Reflection.MethodBase.GetCurrentMethod().Name;
                 String strClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;

@@ -85,6 +85,7 @@ public class ASTMassUpdateTests
     {
         using (TestDb db = SubgroupTests.Church())
         {
+            db.Exec("INSERT INTO Activity (PersonID, Activity, Participation) VALUES (" + SubgroupTests.Cy + ", 'Choir', 'Interest')");
             db.Answer = DialogResult.No;
             string[] before = null;
             SubgroupTests.Show(VelroLor.FORM_AST_MASS_UPDATE, 0, 0, "", f =>
@@ -98,7 +99,7 @@ public class ASTMassUpdateTests
             });
             Assert.Equal(new[] { "Ann" }, before);
             Assert.DoesNotContain(db.Messages, m => !m.StartsWith("Would you like"));
-            Assert.Equal(SubgroupTests.Bob + ",Present; " + SubgroupTests.Ed + ",Present", Rows(db, "SELECT PersonID, Participation FROM Activity WHERE Activity = 'Choir' ORDER BY PersonID"));
+            Assert.Equal(SubgroupTests.Bob + ",Present; " + SubgroupTests.Cy + ",Interest; " + SubgroupTests.Ed + ",Present", Rows(db, "SELECT PersonID, Participation FROM Activity WHERE Activity = 'Choir' ORDER BY PersonID"));
         }
     }
 

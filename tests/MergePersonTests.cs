@@ -51,6 +51,10 @@ public class MergePersonTests
     {
         using (TestDb db = TwoRecords())
         {
+            db.Exec("INSERT INTO Note ([Note]) VALUES ('Sang a solo')");
+            string solo = Value(db, "SELECT MAX(NoteID) FROM Note");
+            db.Exec("UPDATE AttendanceSummary SET NoteID = " + solo + " WHERE PersonID = " + Source);
+            db.Exec("INSERT INTO AttendanceSummary (PersonID, [Year], Total, TotalType1, Type1Detail) VALUES (" + Kept + ", 2023, NULL, 2, '" + new string('0', 52) + "'), (" + Kept + ", 2024, 1, 1, '" + new string('0', 52) + "')");
             string[] conflicts = null;
             int result = SubgroupTests.Show(VelroLor.FORM_MERGE_PERSON, 0, 0, "",
                 caution => FormDriver.Answer(caution, "Yes"),
@@ -78,6 +82,7 @@ public class MergePersonTests
             foreach (string table in new[] { "Activity", "Skill", "Training", "AttendanceDetail", "Attendance", "AttendanceSummary" })
                 Assert.Equal("0", Value(db, "SELECT COUNT(*) FROM " + table + " WHERE PersonID = " + Source));
             Assert.Equal("Choir,Ushers", string.Join(",", db.Rows("SELECT Activity FROM Activity WHERE PersonID = " + Kept + " ORDER BY Activity").Select(r => r[0])));
+            Assert.Equal("2023,3,5," + solo + "; 2024,1,1,0", string.Join("; ", db.Rows("SELECT [Year], Total, TotalType1, NoteID FROM AttendanceSummary WHERE PersonID = " + Kept + " ORDER BY [Year]").Select(r => string.Join(",", r))));
             Assert.Equal(Kept.ToString(), Value(db, "SELECT ID FROM Visit"));
             Assert.Equal(Kept.ToString(), Value(db, "SELECT EnrolleeID FROM EventEnrollee"));
             Assert.Equal("1", Value(db, "SELECT COUNT(*) FROM AuditLog WHERE EntryText LIKE 'Merged%'"));
@@ -105,7 +110,7 @@ public class MergePersonTests
     {
         using (TestDb db = TwoRecords())
         {
-            string twoTicked = null, shared = null;
+            string twoTicked = null, shared = null, unreadable = null;
             SubgroupTests.Show(VelroLor.FORM_MERGE_PERSON, 0, 0, "",
                 caution => FormDriver.Answer(caution, "Yes"),
                 f =>
@@ -117,13 +122,17 @@ public class MergePersonTests
                     FormDriver.Click(f, "btnGoBack");
                     db.Exec("UPDATE Contributor SET Person2ID = " + Kept + " WHERE Person1ID = " + Source);
                     FormDriver.Click(f, "btnContinuetoResolveDifferences");
+                    db.Exec("UPDATE Contributor SET Person2ID = NULL WHERE Person1ID = " + Source);
+                    FormDriver.Click(f, "btnContinuetoResolveDifferences");
                     f.Close();
                 },
                 conflict => FormDriver.Answer(conflict, "OK"),
                 box => { twoTicked = box.Text; FormDriver.Answer(box, "OK"); },
-                box => { shared = box.Text; FormDriver.Answer(box, "OK"); });
+                box => { shared = box.Text; FormDriver.Answer(box, "OK"); },
+                box => { unreadable = box.Text; FormDriver.Answer(box, "OK"); });
             Assert.Equal("Utility failed to complete!", twoTicked);
             Assert.Equal("The utility cannot continue!", shared);
+            Assert.Equal("The utility cannot continue!", unreadable);
             Assert.Equal("1", Value(db, "SELECT Sequence FROM Person WHERE PersonID = " + Source));
         }
     }
