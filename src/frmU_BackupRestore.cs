@@ -159,16 +159,17 @@ namespace BririMex
                                 this.lbxBackupFileListing.Items.Add(testFiles[i].Name.ToString());
 
                                 // Keys are upper case, so names differing only in case clash. A
-                                // duplicate would make Add throw, and the empty catch would end
-                                // the listing at that point.
+                                // duplicate would make Add throw, and the catch below would end
+                                // the listing at that point with a message.
                                 mdctLookingForBackupFiles.Add(testFiles[i].Name.ToString().ToUpper(), fiTemp);
                             }
                         }
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                SS_UI.DisplayMsg(ex.Message, SS_UI.Msg_Problem);
             }
 
             // The action entries are not file names, so the label shows the resulting folder

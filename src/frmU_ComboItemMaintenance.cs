@@ -127,6 +127,7 @@ namespace BririMex
             // Returns true only if the delete succeeds. A failure is reported (by DB_Delete or
             // through ProcessError here) and gives false, so the caller leaves the listbox entry in
             // place.
+            OleDbConnection oleConnection = null;
             try{
                 //set hour glass
                 Cursor.Current = Cursors.WaitCursor;
@@ -139,7 +140,7 @@ namespace BririMex
                 clsItem.Displaytext = strItemToDelete;
 
                 //execute delete
-                OleDbConnection oleConnection = new OleDbConnection(mstrConnectionString);
+                oleConnection = new OleDbConnection(mstrConnectionString);
                 oleConnection.Open();
                 // DB_Delete reports its own errors and returns false.
                 bool bDeleted = clsItem.DB_Delete(ref oleConnection);
@@ -160,6 +161,7 @@ namespace BririMex
             }
             finally
             {
+                if (oleConnection != null) oleConnection.Dispose();
                 // Runs on both the success and the error path, so the wait cursor never stays
                 // after the call.
                 Cursor.Current = Cursors.Default;
@@ -230,6 +232,7 @@ namespace BririMex
         {
             // Same pattern as DeleteComboItem: true only if the insert completes, false after the
             // error is reported.
+            OleDbConnection oleConnection = null;
             try{
                 //set hour glass
                 Cursor.Current = Cursors.WaitCursor;
@@ -241,7 +244,7 @@ namespace BririMex
                 clsItem.Displaytext = strItemToAdd;
 
                 //execute insert
-                OleDbConnection oleConnection = new OleDbConnection(mstrConnectionString);
+                oleConnection = new OleDbConnection(mstrConnectionString);
                 oleConnection.Open();
                 // DB_Insert reports its own errors and returns false.
                 bool bInserted = clsItem.DB_Insert(ref oleConnection);
@@ -262,6 +265,7 @@ namespace BririMex
             }
             finally
             {
+                if (oleConnection != null) oleConnection.Dispose();
                 Cursor.Current = Cursors.Default;
             }
 

@@ -41,7 +41,8 @@ namespace BririMex
             lblCaption1.Text = strCaption1;
             lblCaption2.Text = strCaption2;
 
-            // The grid binds to the caller's table itself, not a copy.
+            // The grid binds to the caller's table itself, not a copy; it is read-only, so the
+            // table is never changed here.
             grdDetails.DataSource = dt;
         }
 
@@ -124,6 +125,7 @@ namespace BririMex
             // 
             this.grdDetails.AllowUserToAddRows = false;
             this.grdDetails.AllowUserToDeleteRows = false;
+            this.grdDetails.ReadOnly = true;
             this.grdDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));

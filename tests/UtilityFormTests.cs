@@ -88,6 +88,9 @@ public class UtilityFormTests
                 FormDriver.Run(() => frm.ShowDialog(), f =>
                 {
                     Assert.Equal("Smith, Ann", FormDriver.Find<Label>(f, "lblCaption2").Text);
+                    DataGridView grd = FormDriver.Find<DataGridView>(f, "grdDetails");
+                    grd.CurrentCell = grd.Rows[0].Cells[1];
+                    Assert.False(grd.BeginEdit(true));
                     FormDriver.Click(f, "btnExportToSpreadsheet");
                     FormDriver.Click(f, "btnClose");
                 }, save =>
