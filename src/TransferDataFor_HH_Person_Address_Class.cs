@@ -679,7 +679,8 @@ namespace BririMex
             UpdateProgressBarAndDisplayCurrentStatus("Bringing in Other Contact Info for Households...");
             if (dctOtherNotes2Insert4HH.Count > 0)
             {
-                StreamWriter srwreader = new StreamWriter(CombineOrSplitApartPaths(strDatabasePath, "OtherContactInfoTest.TXT", RETURN_PATH_OR_FIRST_PART));
+                // The writer is closed even when a database call below throws.
+                using (StreamWriter srwreader = new StreamWriter(CombineOrSplitApartPaths(strDatabasePath, "OtherContactInfoTest.TXT", RETURN_PATH_OR_FIRST_PART)))
                 foreach (KeyValuePair<int, OtherContactInfoClass> kvpTemp in dctOtherNotes2Insert4HH)
                 {
                     string sCombined;
@@ -719,7 +720,6 @@ namespace BririMex
                         MessageBox.Show("Only one record should have been updated; however, " + strToShow + "were updated! (001)");
                     }
                 }
-                srwreader.Close();
             }
         }
         void Phase6ReplaceTickWithSingleQuote(OleDbConnection cnn)
@@ -886,9 +886,12 @@ namespace BririMex
                                     }
                                     catch (Exception e)
                                     {
-                                        // Phones whose XRefID joins to no address are skipped
-                                        // silently.
-                                        continue;
+                                        // A phone whose XRefID joins to no address has no row to
+                                        // go on, so, as for a deleted address, all three slots are
+                                        // marked full and the number goes to the notes.
+                                        bolPhone1IsEmpty = false;
+                                        bolPhone2IsEmpty = false;
+                                        bolPhone3IsEmpty = false;
                                     }
                                 }
                                 // A leading "x", "x:" or "x-" is removed, so "x:123" becomes
@@ -1331,7 +1334,7 @@ namespace BririMex
                             }
                             string strNoteContent = GetNoteAndCombineWithDescription(rdrTemp, strDescAndNote, cnnTemp);
                             string strTemp2 = "";
-                            if (strDescAndNote.Trim().Length > 0)
+                            if (strNoteContent.Trim().Length > 0)
                             {
                                 strTemp2 = "This duplicate address has a note and/or description that could not be transferred.  This record belongs to " + strNoteContent;
                                 sbUnresolvableIssues.Append(strTemp2);
@@ -1854,12 +1857,13 @@ namespace BririMex
             Random rdm = new Random();
             int iNumber = rdm.Next(100, 1000);
             DateTime d = dt.AddDays(iNumber);
-            string strTemp = "INSERT INTO [Note] (CreationDateTime) VALUES(#" + d.ToString() + "#)";
+            // Jet reads a #date# literal as month/day/year whatever the culture.
+            string strTemp = "INSERT INTO [Note] (CreationDateTime) VALUES(#" + d.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#)";
             int iRtnV = InsertOrUpdateRecordsIntoOrUpdateNewTables(strTemp, cnn);
             if (iRtnV == 1)
             {
                 bool bolTemp = false;
-                strTemp = "SELECT NoteID FROM [Note] WHERE CreationDateTime = #" + d.ToString() + "#";
+                strTemp = "SELECT NoteID FROM [Note] WHERE CreationDateTime = #" + d.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#";
                 using (System.Data.OleDb.OleDbDataReader rdrTemp = GetData(strTemp, ref bolTemp, cnn))
                 {
                     if (bolTemp)
@@ -1868,7 +1872,7 @@ namespace BririMex
                         iReturnValue = Convert.ToInt32(rdrTemp[0].ToString());
                     }
                 }
-                strTemp = "UPDATE [Note] SET [Note] = '" + strCypherText + "', CreationDateTime = #" + dt.ToString() + "#WHERE NoteID = " + iReturnValue.ToString();
+                strTemp = "UPDATE [Note] SET [Note] = '" + strCypherText + "', CreationDateTime = #" + dt.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#WHERE NoteID = " + iReturnValue.ToString();
                 iRtnV = InsertOrUpdateRecordsIntoOrUpdateNewTables(strTemp, cnn);
             }
             else
@@ -2128,9 +2132,9 @@ namespace BririMex
                         {
                             dctP_HH_CrossRefDictionary[intTemp].Add(intXRef);
                         }
-                        // Dictionary.Add throws if an XRefID is joined to a second address, before
-                        // the duplicate check below is reached.
-                        dctXRefCrossRefDictionaryForAddresses.Add(intXRef, intTemp);
+                        // An XRefID joined to a second address keeps its first entry; the duplicate
+                        // check below reports it.
+                        if (!dctXRefCrossRefDictionaryForAddresses.ContainsKey(intXRef)) dctXRefCrossRefDictionaryForAddresses.Add(intXRef, intTemp);
                         if (!dctXRefLink2AddressID.ContainsKey(intXRef))
                         {
                             dctXRefLink2AddressID.Add(intXRef, intAddressID);

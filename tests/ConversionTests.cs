@@ -41,6 +41,7 @@ public class ConversionTests
         {
             db.Exec("UPDATE Household SET MinistryGroup = 'North' WHERE HouseID = 1");
             db.Exec("INSERT INTO Phone (XRefID, Type, Description, AreaCode, Number, IsListed) VALUES (1, 'PRIMARY', 'Old line', '217', '5550100', True)");
+            db.Exec("INSERT INTO Address (XRefID, IsPrimary, Address1, City, State, ZipCode, Description) VALUES (4, False, '8 Oak St', 'Decatur', 'IL', '62522', 'Summer')");
             string status = null;
             var boxes = new List<string>();
             byte result = FormDriver.Run(() =>
@@ -71,6 +72,7 @@ public class ConversionTests
             string issues = File.ReadAllText(Path.Combine(db.Folder, "UnresolvableIssues.TXT"));
             Assert.Equal(1, issues.Split(new[] { "duplicate phone number of 217-5550100" }, StringSplitOptions.None).Length - 1);
             Assert.Equal("1", Row(db, "SELECT COUNT(*) FROM ExceptionReporting WHERE Issues = 'Duplicate Phone Number'"));
+            Assert.Equal("1", Row(db, "SELECT COUNT(*) FROM ExceptionReporting WHERE Issues = 'OtherContactInfo' AND Notes LIKE '%217-5550102%'"));
         }
     }
 
