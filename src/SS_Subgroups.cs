@@ -248,19 +248,19 @@ namespace BririMex
             // code gives empty table and field names.
             switch (siListType)
             {
-                case 0: //Activity
+                case (short)SS_Constants.Membership_AST_Types.Activity:
                     strTableName = SS_DB.T_Activity;
                     strFieldListName = SS_DB.F_Activity_Name;
                     strFieldCategory = SS_DB.F_Activity_Category;
                     break;
 
-                case 1: //Skill
+                case (short)SS_Constants.Membership_AST_Types.Skill:
                     strTableName = SS_DB.T_Skill;
                     strFieldListName = SS_DB.F_Skill_Name;
                     strFieldCategory = SS_DB.F_Skill_Category;
                     break;
 
-                case 2: //Training
+                case (short)SS_Constants.Membership_AST_Types.Training:
                     strTableName = SS_DB.T_Training;
                     strFieldListName = SS_DB.F_Training_Name;
                     strFieldCategory = SS_DB.F_Training_Category;

@@ -19,7 +19,7 @@ namespace BririMex
         private string mxmlAppInfo = string.Empty;
         private string mstrConnectionString = string.Empty;
         private int mintCollapsedHeight = 220;
-        private int msiExpandedHeight = 370;
+        private int mintExpandedHeight = 370;
         private bool mbIsFormExpanded;
         private int mintSelectedSubgroupID;
         private string mstrSelectedSubgroupType = string.Empty;
@@ -138,11 +138,7 @@ namespace BririMex
             }
             catch (Exception ex)
             {
-                ref string local1 = ref this.mxmlAppInfo;
-                Exception ex1 = ex;
-                string declaringType = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                string name = MethodBase.GetCurrentMethod().Name;
-                SS_UI.ProcessErrorDotNet(ref local1, (Form)this, ex1, string.Empty, declaringType, name, 0, string.Empty);
+                SS_UI.ProcessErrorDotNet(ref this.mxmlAppInfo, this, ex, string.Empty, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name);
             }
         }
 
@@ -211,7 +207,7 @@ namespace BririMex
             // view.
             if (this.mbIsFormExpanded)
                 this.LoadSubgroupDetails();
-            this.Height = !this.mbIsFormExpanded ? this.mintCollapsedHeight : this.msiExpandedHeight;
+            this.Height = !this.mbIsFormExpanded ? this.mintCollapsedHeight : this.mintExpandedHeight;
             this.btnDetails.Text = !this.mbIsFormExpanded ? "Show details" : "Hide details";
         }
 
@@ -231,7 +227,7 @@ namespace BririMex
                 OleDbCommand selectCommand = new OleDbCommand(cmdText, selectConnection);
                 DataTable dataTable = new DataTable();
                 dataTable.Load(selectCommand.ExecuteReader());
-                this.grdSubgroupDetails.DataSource = (object)dataTable;
+                this.grdSubgroupDetails.DataSource = dataTable;
                 // For dynamic and combined subgroups the grid rows are rules or parts, not people.
                 // The count is therefore computed separately on the open connection. For static
                 // subgroups each grid row is one person. AllowUserToAddRows is false, so
@@ -247,11 +243,7 @@ namespace BririMex
             }
             catch (Exception ex)
             {
-                ref string local1 = ref this.mxmlAppInfo;
-                Exception ex1 = ex;
-                string declaringType = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                string name = MethodBase.GetCurrentMethod().Name;
-                SS_UI.ProcessErrorDotNet(ref local1, (Form)this, ex1, string.Empty, declaringType, name, 0, string.Empty);
+                SS_UI.ProcessErrorDotNet(ref this.mxmlAppInfo, this, ex, string.Empty, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name);
             }
             finally
             {
@@ -533,32 +525,32 @@ namespace BririMex
             this.txtPersonCount.TabIndex = 18;
             this.txtPersonCount.TabStop = false;
             this.txtPersonCount.TextAlign = HorizontalAlignment.Center;
-            this.AcceptButton = (IButtonControl)this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new SizeF(8f, 16f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.White;
-            this.CancelButton = (IButtonControl)this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(849, 186);
             this.ControlBox = false;
-            this.Controls.Add((Control)this.txtPersonCount);
-            this.Controls.Add((Control)this.grdSubgroupDetails);
-            this.Controls.Add((Control)this.cboSubgroupCategory);
-            this.Controls.Add((Control)this.cboSubgroupType);
-            this.Controls.Add((Control)this.txtLastUsedBy);
-            this.Controls.Add((Control)this.txtDateLastUsed);
-            this.Controls.Add((Control)this.txtDescription);
-            this.Controls.Add((Control)this.cboSubgroups);
-            this.Controls.Add((Control)this.btnDetails);
-            this.Controls.Add((Control)this.btnOK);
-            this.Controls.Add((Control)this.btnCancel);
-            this.Controls.Add((Control)this.lblPersonCount);
-            this.Controls.Add((Control)this.lblSubgroupDetails);
-            this.Controls.Add((Control)this.lblLastUsedBy);
-            this.Controls.Add((Control)this.lblDateLastUsed);
-            this.Controls.Add((Control)this.lblSubgroupType);
-            this.Controls.Add((Control)this.lblDescription);
-            this.Controls.Add((Control)this.lblCategory);
-            this.Controls.Add((Control)this.lblSubgroupName);
+            this.Controls.Add(this.txtPersonCount);
+            this.Controls.Add(this.grdSubgroupDetails);
+            this.Controls.Add(this.cboSubgroupCategory);
+            this.Controls.Add(this.cboSubgroupType);
+            this.Controls.Add(this.txtLastUsedBy);
+            this.Controls.Add(this.txtDateLastUsed);
+            this.Controls.Add(this.txtDescription);
+            this.Controls.Add(this.cboSubgroups);
+            this.Controls.Add(this.btnDetails);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.lblPersonCount);
+            this.Controls.Add(this.lblSubgroupDetails);
+            this.Controls.Add(this.lblLastUsedBy);
+            this.Controls.Add(this.lblDateLastUsed);
+            this.Controls.Add(this.lblSubgroupType);
+            this.Controls.Add(this.lblDescription);
+            this.Controls.Add(this.lblCategory);
+            this.Controls.Add(this.lblSubgroupName);
             this.Font = new Font("Microsoft Sans Serif", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.ForeColor = Color.Black;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;

@@ -856,28 +856,28 @@ namespace BririMex
 				if (cboSubgroup1.SelectedIndex > -1)
 				{
 					clsCombDetail.Subgroup1ID = ((SS_Subgroups.Cls_SubgroupHeader)cboSubgroup1.SelectedItem).SubgroupID;
-					// Action 1 means add the people and 2 means remove them. Any image other than
-					// the plus sign is saved as 2. DisplayData_ButtonImage reads the same two
-					// codes back, so the two places must keep the same mapping.
-					clsCombDetail.Subgroup1Action = (btnSubgroup1.ImageIndex == (int)eButtonImage.PlusSign ? (byte)1 : (byte)2);
+					// Any image other than the plus sign is saved as SubtractSubgroup.
+					// DisplayData_ButtonImage reads the same two codes back, so the two places
+					// must keep the same mapping.
+					clsCombDetail.Subgroup1Action = (btnSubgroup1.ImageIndex == (int)eButtonImage.PlusSign ? (byte)SS_Subgroups.geCombinedSubgroupAction.AddSubgroup : (byte)SS_Subgroups.geCombinedSubgroupAction.SubtractSubgroup);
 				}
 
 				if (cboSubgroup2.SelectedIndex > -1)
 				{
 					clsCombDetail.Subgroup2ID = ((SS_Subgroups.Cls_SubgroupHeader)cboSubgroup2.SelectedItem).SubgroupID;
-					clsCombDetail.Subgroup2Action = (btnSubgroup2.ImageIndex == (int)eButtonImage.PlusSign ? (byte)1 : (byte)2);
+					clsCombDetail.Subgroup2Action = (btnSubgroup2.ImageIndex == (int)eButtonImage.PlusSign ? (byte)SS_Subgroups.geCombinedSubgroupAction.AddSubgroup : (byte)SS_Subgroups.geCombinedSubgroupAction.SubtractSubgroup);
 				}
 
 				if (cboSubgroup3.SelectedIndex > -1)
 				{
 					clsCombDetail.Subgroup3ID = ((SS_Subgroups.Cls_SubgroupHeader)cboSubgroup3.SelectedItem).SubgroupID;
-					clsCombDetail.Subgroup3Action = (btnSubgroup3.ImageIndex == (int)eButtonImage.PlusSign ? (byte)1 : (byte)2);
+					clsCombDetail.Subgroup3Action = (btnSubgroup3.ImageIndex == (int)eButtonImage.PlusSign ? (byte)SS_Subgroups.geCombinedSubgroupAction.AddSubgroup : (byte)SS_Subgroups.geCombinedSubgroupAction.SubtractSubgroup);
 				}
 
 				if (cboSubgroup4.SelectedIndex > -1)
 				{
 					clsCombDetail.Subgroup4ID = ((SS_Subgroups.Cls_SubgroupHeader)cboSubgroup4.SelectedItem).SubgroupID;
-					clsCombDetail.Subgroup4Action = (btnSubgroup4.ImageIndex == (int)eButtonImage.PlusSign ? (byte)1 : (byte)2);
+					clsCombDetail.Subgroup4Action = (btnSubgroup4.ImageIndex == (int)eButtonImage.PlusSign ? (byte)SS_Subgroups.geCombinedSubgroupAction.AddSubgroup : (byte)SS_Subgroups.geCombinedSubgroupAction.SubtractSubgroup);
 				}
 
 				// shift subgroup 4 up into an empty slot 3
@@ -918,12 +918,12 @@ namespace BririMex
 
 				// Mode 0 inserts a row and mode 1 updates one. Copy mode reaches this point as
 				// mode 0.
-				if (msiAddEditMode == 0)
+				if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
 				{
 					bSaved = mclsSubgroup.DB_Insert(ref dbConn);
 				}
 
-				else if (msiAddEditMode == 1)
+				else if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Edit)
 				{
 					bSaved = mclsSubgroup.DB_Update(ref dbConn);
 				}
@@ -974,11 +974,11 @@ namespace BririMex
 					
 				switch(bytAction)
 				{
-					case 1:
+					case (byte)SS_Subgroups.geCombinedSubgroupAction.AddSubgroup:
 						btn.ImageIndex = (int)eButtonImage.PlusSign;
 						break;
 
-					case 2:
+					case (byte)SS_Subgroups.geCombinedSubgroupAction.SubtractSubgroup:
 						btn.ImageIndex = (int)eButtonImage.MinusSign;
 						break;
 
@@ -1015,7 +1015,7 @@ namespace BririMex
 
 			// 0 is add, 1 is change and 2 is copy. Add fills in defaults, while change and copy
 			// read the stored subgroup.
-			if (siAddEditMode == 0)
+			if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
 			{
 				Text = "Add a new combined subgroup";
 
@@ -1028,7 +1028,7 @@ namespace BririMex
 				LoadDefaultData();
 			}
 
-			else if (siAddEditMode == 1)
+			else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Edit)
 			{
 				Text = "Change a combined subgroup";
 
@@ -1036,7 +1036,7 @@ namespace BririMex
 				LoadData(mintSubgroupID);
 			}
 
-			else if (siAddEditMode == 2)
+			else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Copy)
 			{
 				Text = "Copy a combined subgroup";
 
@@ -1046,7 +1046,7 @@ namespace BririMex
 				// mode. Save then inserts a new row instead of updating the source, and the audit
 				// entry is written as an add.
 				mintSubgroupID = 0;
-				msiAddEditMode = 0;
+				msiAddEditMode = (short)SS_Data.geDataAddEditMode.Add;
 			}
 
 			DisplayData();

@@ -134,7 +134,7 @@ namespace BririMex
             // table is reloaded on every Add or Edit, so the field definitions are always freshly
             // read.
             LoadAllSubgroupFields();
-            msiLineAddEditMode = 0;//Add
+            msiLineAddEditMode = (short)SS_Data.geDataAddEditMode.Add;
             mclsSelectedDetail.InitializeClassMembers();
             LoadSubgroupFieldCategories(msiLineAddEditMode);
             DisplaySubgroupDetailLine(ref mclsSelectedDetail);
@@ -155,7 +155,7 @@ namespace BririMex
                 // Change mode. The next statement copies the grid row into mclsSelectedDetail
                 // rather than editing it directly, so Cancel on the detail panel leaves the grid
                 // row as it was.
-                msiLineAddEditMode = 1;//Change
+                msiLineAddEditMode = (short)SS_Data.geDataAddEditMode.Edit;
                 ((SS_Subgroups.Cls_SubgroupDynamicDetail)grdCriteria.CurrentRow.DataBoundItem).CreateDeepCopy(ref mclsSelectedDetail);
                 LoadSubgroupFieldCategories(msiLineAddEditMode);
                 DisplaySubgroupDetailLine(ref mclsSelectedDetail);
@@ -324,7 +324,7 @@ namespace BririMex
                     // selection when this runs.
                     ShowSearchControls(Convert.ToByte(kvOperator.Key), clsField.DataTypeID, clsField.IsFieldAMonthNumber(), clsField.IsFieldAKeyValuePair());
 
-                    if (clsField.DataTypeID == 0)//Text
+                    if (clsField.DataTypeID == (byte)SS_Subgroups.geSubgroupDataType.Text)
                     {
                         // These operators take several values, so every distinct value is reloaded
                         // into the checked list. Any earlier checks are lost.
@@ -738,7 +738,7 @@ namespace BririMex
             cboSubgroupCategory.ComboID = SS_Combo.Subgroups_Category;
 
             //Subgroup properties.
-            if (siAddEditMode == 0)//Add
+            if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
             {
                 this.Text = "Add a new dynamic subgroup";
                 // Setting these fires TextChanged, which sets the changed flag. It is cleared
@@ -748,13 +748,13 @@ namespace BririMex
                 cboSubgroupCategory.ComboBoxControl.Text = string.Empty;
                 LoadDefaultData();
             }
-            else if (siAddEditMode == 1)//Change
+            else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Edit)
             {
                 this.Text = "Change a dynamic subgroup";
                 LoadData(mintSubgroupID);
                 DisplayData();
             }
-            else if (siAddEditMode == 2)//Copy
+            else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Copy)
             {
                 this.Text = "Copy a dynamic subgroup";
                 LoadData(mintSubgroupID);
@@ -762,7 +762,7 @@ namespace BririMex
                 mintSubgroupID = 0;//Detach from the source subgroup, so that saving adds a new one.
                 // Copy mode becomes add mode once the source is loaded. Saving then takes the
                 // DB_Insert path, and the audit entry uses the add action.
-                msiAddEditMode = 0;
+                msiAddEditMode = (short)SS_Data.geDataAddEditMode.Add;
             }
 
             // This runs after DisplayData has already bound the list. With AutoGenerateColumns
@@ -880,8 +880,8 @@ namespace BririMex
                 // number and money fields, and an unrecognised boolean shows as Yes.
                 switch (clsDetailLine.FieldDataTypeID)
                 {
-                    case 0://Text data type.
-                        if (clsDetailLine.OperatorID == 10 || clsDetailLine.OperatorID == 30)//Equal to, not equal to
+                    case (byte)SS_Subgroups.geSubgroupDataType.Text:
+                        if (clsDetailLine.OperatorID == (byte)SS_Subgroups.geSubgroupOperator.EqualTo || clsDetailLine.OperatorID == (byte)SS_Subgroups.geSubgroupOperator.NotEqualTo)
                         {
                             //For these operators, there are multiple values, so parse the multiple values into a checked list box.
                             ParseSearchValueIntoCheckedListBox(ref clsDetailLine);
@@ -893,11 +893,11 @@ namespace BririMex
                             cboText2.Text = clsDetailLine.SearchValue2;
                         }
                         break;
-                    case 2://Date data type
+                    case (byte)SS_Subgroups.geSubgroupDataType.Date:
                         txtDate1.DateBoxText = clsDetailLine.SearchValue1;
                         txtDate2.DateBoxText = clsDetailLine.SearchValue2;
                         break;
-                    case 3://Boolean data type
+                    case (byte)SS_Subgroups.geSubgroupDataType.Boolean:
                         if (TypeExtensions.IsBooleanTrue(clsDetailLine.SearchValue1))
                         {
                             rdoBoolYes.Checked = true;
@@ -912,7 +912,7 @@ namespace BririMex
                             rdoBoolYes.Checked = true;//Default value
                         }
                         break;
-                    case 4://Money data type
+                    case (byte)SS_Subgroups.geSubgroupDataType.Money:
                         if (TypeExtensions.IsNumeric(clsDetailLine.SearchValue1))
                         {
                             // For example, a stored "12.5" is shown as "12.50".
@@ -934,7 +934,7 @@ namespace BririMex
                             }
                         }
                         break;
-                    case 1://Numeric data type.
+                    case (byte)SS_Subgroups.geSubgroupDataType.Numeric:
                         if (clsDetailLine.FieldIsMonthNumber)
                         {
                             if (TypeExtensions.IsNumeric(clsDetailLine.SearchValue1))
@@ -1072,7 +1072,7 @@ namespace BririMex
 
                     // Gender values are a fixed list. When saved they are stored as M and F (see
                     // SaveDetailLineToGrid).
-                    if (intFieldID == 1207)//Gender
+                    if (intFieldID == (int)SS_Subgroups.geSubgroupField.Sex)
                     {
                         lbo.Items.Add("Male");
                         lbo.Items.Add("Female");
@@ -1134,12 +1134,12 @@ namespace BririMex
                 cbo.ValueMember = string.Empty;
                 cbo.DisplayMember = string.Empty;
 
-                if (clsFld.FieldID == 1207)//Gender
+                if (clsFld.FieldID == (int)SS_Subgroups.geSubgroupField.Sex)
                 {
                     cbo.Items.Add("Male");
                     cbo.Items.Add("Female");
                 }
-                else if (clsFld.FieldID == 1209)//Official member
+                else if (clsFld.FieldID == (int)SS_Subgroups.geSubgroupField.SequenceInHousehold)//Official member
                 {
                     // Coded fields keep their code order (Sorted off) and bind Key/Value. The key
                     // is what is stored as the search value, e.g. "Spouse" is stored as "2".
@@ -1156,7 +1156,7 @@ namespace BririMex
                     // empty.
                     cbo.SelectedIndex = 0;
                 }
-                else if (clsFld.FieldID == 1911)//Member code
+                else if (clsFld.FieldID == (int)SS_Subgroups.geSubgroupField.MembershipCode)//Member code
                 {
                     using (System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(mstrConnectionString))
                     {
@@ -1188,7 +1188,7 @@ namespace BririMex
                         cbo.SelectedIndex = 0;
                     }
                 }
-                else if (clsFld.FieldID == 3504)//Delivery
+                else if (clsFld.FieldID == (int)SS_Subgroups.geSubgroupField.PreferredStatementMethod)//Delivery
                 {
                     cbo.ValueMember = SS_Data.SS_KeyValue_KeyName;
                     cbo.DisplayMember = SS_Data.SS_KeyValue_ValueName;
@@ -1375,7 +1375,7 @@ namespace BririMex
 
                     // Only add mode selects a category. In change mode DisplaySubgroupDetailLine
                     // selects the line's own category, and that drives the same cascade.
-                    if (siLineAddEditMode == 0)//Add
+                    if (siLineAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
                     {
                         lboFieldCategory.SelectedIndex = 0;
                     }
@@ -1441,7 +1441,7 @@ namespace BririMex
                     int intIndex = -1;
                     foreach (string strMultVal in strMultipleValues)
                     {
-                        if (clsField.FieldID != 1207)//Gender
+                        if (clsField.FieldID != (int)SS_Subgroups.geSubgroupField.Sex)
                         {
                             intIndex = lboText1.FindStringExact(strMultVal);
                             if (intIndex >= 0)
@@ -1467,7 +1467,7 @@ namespace BririMex
                 {
                     // A single stored value is matched whole against the list; a stored gender
                     // code maps to its list text as above.
-                    string strSingleValue = clsField.FieldID != 1207 ? clsDetailLine.SearchValue1 : (clsDetailLine.SearchValue1 == "F" ? "Female" : "Male");
+                    string strSingleValue = clsField.FieldID != (int)SS_Subgroups.geSubgroupField.Sex ? clsDetailLine.SearchValue1 : (clsDetailLine.SearchValue1 == "F" ? "Female" : "Male");
                     int intIndex = lboText1.FindStringExact(strSingleValue);
                     if (intIndex >= 0)
                     {
@@ -1486,7 +1486,7 @@ namespace BririMex
         {
             try
             {
-                if (msiLineAddEditMode == 0)//Add
+                if (msiLineAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
                 {
                     mclsSelectedDetail.InitializeClassMembers();
                 }
@@ -1521,7 +1521,7 @@ namespace BririMex
                 {
                     switch (fldCriteria.DataTypeID)
                     {
-                        case 0://Text
+                        case (byte)SS_Subgroups.geSubgroupDataType.Text:
                             // Control.Visible reads false when any parent is hidden. So this is
                             // true only while the multi-value text panel is showing, that is for
                             // operator 10 or 30.
@@ -1535,7 +1535,7 @@ namespace BririMex
                                 mclsSelectedDetail.SearchValue1 = cboText1.Text;
                             }
 
-                            if (fldCriteria.FieldID == 1207)//convert "Male" and "Female" to "M" and "F"
+                            if (fldCriteria.FieldID == (int)SS_Subgroups.geSubgroupField.Sex)//convert "Male" and "Female" to "M" and "F"
                             {
                                 // Order matters here: "Female" contains "Male", so it must be
                                 // replaced first. For example, "Male+Female" becomes "Male+F" and
@@ -1551,17 +1551,17 @@ namespace BririMex
                                 }
                             }
                             break;
-                        case 2://Date
+                        case (byte)SS_Subgroups.geSubgroupDataType.Date:
                             mclsSelectedDetail.SearchValue1 = txtDate1.DateBoxText;
                             break;
-                        case 3://Bool
+                        case (byte)SS_Subgroups.geSubgroupDataType.Boolean:
                             // Booleans are stored as the words "Yes" and "No".
                             mclsSelectedDetail.SearchValue1 = rdoBoolYes.Checked ? "Yes" : "No";
                             break;
-                        case 4://Money (decimal)
+                        case (byte)SS_Subgroups.geSubgroupDataType.Money:
                             mclsSelectedDetail.SearchValue1 = txtMoney1.Text;
                             break;
-                        case 1:
+                        case (byte)SS_Subgroups.geSubgroupDataType.Numeric:
                             if (fldCriteria.IsFieldAMonthNumber())
                             {
                                 // Month and coded fields store the key as text, not the text shown
@@ -1585,9 +1585,9 @@ namespace BririMex
                 {
                     switch (fldCriteria.DataTypeID)
                     {
-                        case 0://Text
+                        case (byte)SS_Subgroups.geSubgroupDataType.Text:
                             mclsSelectedDetail.SearchValue2 = cboText2.Text;
-                            if (fldCriteria.FieldID == 1207)//convert "Male" and "Female" to "M" and "F"
+                            if (fldCriteria.FieldID == (int)SS_Subgroups.geSubgroupField.Sex)//convert "Male" and "Female" to "M" and "F"
                             {
                                 // Same rule as for the first value: replace "Female" before
                                 // "Male", or "Female" ends up as "FeM".
@@ -1601,13 +1601,13 @@ namespace BririMex
                                 }
                             }
                             break;
-                        case 2://Date
+                        case (byte)SS_Subgroups.geSubgroupDataType.Date:
                             mclsSelectedDetail.SearchValue2 = txtDate2.DateBoxText;
                             break;
-                        case 4://Money (decimal)
+                        case (byte)SS_Subgroups.geSubgroupDataType.Money:
                             mclsSelectedDetail.SearchValue2 = txtMoney2.Text;
                             break;
-                        case 1:
+                        case (byte)SS_Subgroups.geSubgroupDataType.Numeric:
                             if (fldCriteria.IsFieldAMonthNumber())
                             {
                                 mclsSelectedDetail.SearchValue2 = ((SS_Data.SS_KeyValuePair)cboMonth2.SelectedItem).Key.ToString();
@@ -1630,7 +1630,7 @@ namespace BririMex
                     mclsSelectedDetail.SearchValue2 = string.Empty;
                 }
 
-                if (msiLineAddEditMode == 0)//Add
+                if (msiLineAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
                 {
                     // Add a deep copy, not mclsSelectedDetail itself. Otherwise the next Add,
                     // which reinitializes mclsSelectedDetail, would also change the line already
@@ -1699,11 +1699,11 @@ namespace BririMex
                 clsCN.Open();
                 // Only add (0) and change (1) write anything. Copy has already been turned into 0
                 // in SetupUI.
-                if (msiAddEditMode == 0)//Add
+                if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
                 {
                     bResult = mclsSubgroup.DB_Insert(ref clsCN);
                 }
-                else if (msiAddEditMode == 1)//Change
+                else if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Edit)
                 {
                     bResult = mclsSubgroup.DB_Update(ref clsCN);
                 }
@@ -1832,7 +1832,7 @@ namespace BririMex
                 pnlSearchForKeyValuePair.Visible = false;
 
                 // The caption follows the same range rule as ShowRangeControls below.
-                if (bytOperatorID == 25 || bytOperatorID == 35)//Between, not between
+                if (bytOperatorID == (byte)SS_Subgroups.geSubgroupOperator.Between || bytOperatorID == (byte)SS_Subgroups.geSubgroupOperator.NotBetween)
                 {
                     lblSearchForThisValue.Text = "For this range";
                 }
@@ -1852,12 +1852,12 @@ namespace BririMex
                 {
                     pnlSearchForKeyValuePair.Visible = true;
                 }
-                else if (bytOperatorID != 40 && bytOperatorID != 45)//Is blank, is not blank
+                else if (bytOperatorID != (byte)SS_Subgroups.geSubgroupOperator.IsBlank && bytOperatorID != (byte)SS_Subgroups.geSubgroupOperator.IsNotBlank)
                 {
                     switch (bytDataTypeID)
                     {
-                        case 0://Text
-                            if (bytOperatorID == 10 || bytOperatorID == 30)//Equal to, not equal to
+                        case (byte)SS_Subgroups.geSubgroupDataType.Text:
+                            if (bytOperatorID == (byte)SS_Subgroups.geSubgroupOperator.EqualTo || bytOperatorID == (byte)SS_Subgroups.geSubgroupOperator.NotEqualTo)
                             {
                                 pnlSearchForTextMultiple.Visible = true;
                             }
@@ -1866,16 +1866,16 @@ namespace BririMex
                                 pnlSearchForText.Visible = true;
                             }
                             break;
-                        case 1://Number
+                        case (byte)SS_Subgroups.geSubgroupDataType.Numeric:
                             pnlSearchForNumber.Visible = true;
                             break;
-                        case 4://Money
+                        case (byte)SS_Subgroups.geSubgroupDataType.Money:
                             pnlSearchForMoney.Visible = true;
                             break;
-                        case 2://Date
+                        case (byte)SS_Subgroups.geSubgroupDataType.Date:
                             pnlSearchForDate.Visible = true;
                             break;
-                        case 3://Boolean
+                        case (byte)SS_Subgroups.geSubgroupDataType.Boolean:
                             pnlSearchForBool.Visible = true;
                             break;
                         default:
@@ -1890,48 +1890,48 @@ namespace BririMex
                 ShowRangeControls(false);//Default.
                 switch (bytOperatorID)
                 {
-                    case 10://Equal to
+                    case (byte)SS_Subgroups.geSubgroupOperator.EqualTo:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextEqualTo;
                         break;
-                    case 11://Starting with
+                    case (byte)SS_Subgroups.geSubgroupOperator.StartingWith:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextStartingWith;
                         break;
-                    case 12://Ending with
+                    case (byte)SS_Subgroups.geSubgroupOperator.EndingWith:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextEndingWith;
                         break;
-                    case 13://Containing
+                    case (byte)SS_Subgroups.geSubgroupOperator.Containing:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextContaining;
                         break;
-                    case 31://Not starting with
+                    case (byte)SS_Subgroups.geSubgroupOperator.NotStartingWith:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextNotStartingWith;
                         break;
-                    case 32://Not ending with
+                    case (byte)SS_Subgroups.geSubgroupOperator.NotEndingWith:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextNotEndingWith;
                         break;
-                    case 33://Not containing
+                    case (byte)SS_Subgroups.geSubgroupOperator.NotContaining:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextNotContaining;
                         break;
-                    case 30://Not equal to
+                    case (byte)SS_Subgroups.geSubgroupOperator.NotEqualTo:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextNotEqualTo;
                         break;
-                    case 15://Greater than
+                    case (byte)SS_Subgroups.geSubgroupOperator.GreaterThan:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextGreaterThan;
                         break;
-                    case 20://Less than
+                    case (byte)SS_Subgroups.geSubgroupOperator.LessThan:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextLessThan;
                         break;
-                    case 25://Between
+                    case (byte)SS_Subgroups.geSubgroupOperator.Between:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextBetween;
                         ShowRangeControls(true);
                         break;
-                    case 35://Not between
+                    case (byte)SS_Subgroups.geSubgroupOperator.NotBetween:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextNotBetween;
                         ShowRangeControls(true);
                         break;
-                    case 40://Is blank
+                    case (byte)SS_Subgroups.geSubgroupOperator.IsBlank:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextIsBlank;
                         break;
-                    case 45://Is not blank
+                    case (byte)SS_Subgroups.geSubgroupOperator.IsNotBlank:
                         strSelectedOperator = SS_Subgroups.gucSubgroupOpTextIsNotBlank;
                         break;
                     default:
@@ -1977,7 +1977,7 @@ namespace BririMex
 
                         switch (clsFld.DataTypeID)
                         {
-                            case 0://Text
+                            case (byte)SS_Subgroups.geSubgroupDataType.Text:
                                 // The same Visible rule as in SaveDetailLineToGrid: the checked
                                 // list counts only when the multi-value text panel is shown.
                                 if (lboText1.Visible)//Allows multiple values.
@@ -2013,7 +2013,7 @@ namespace BririMex
                                     }
                                 }
                                 break;
-                            case 2://Date
+                            case (byte)SS_Subgroups.geSubgroupDataType.Date:
                                 txtDate1.DateBoxText = txtDate1.DateBoxText.Trim();
                                 txtDate2.DateBoxText = txtDate2.DateBoxText.Trim();
 
@@ -2033,7 +2033,7 @@ namespace BririMex
                                     bResult = false;
                                 }
                                 break;
-                            case 3://Boolean
+                            case (byte)SS_Subgroups.geSubgroupDataType.Boolean:
                                 // If neither button is checked, Yes is checked rather than
                                 // rejecting the line.
                                 if (rdoBoolYes.Checked || rdoBoolNo.Checked)
@@ -2045,7 +2045,7 @@ namespace BririMex
                                     rdoBoolYes.Checked = true;
                                 }
                                 break;
-                            case 1://Number, including month numbers and key value pairs.
+                            case (byte)SS_Subgroups.geSubgroupDataType.Numeric: //Number, including month numbers and key value pairs.
                                 if (clsFld.IsFieldAMonthNumber())
                                 {
                                     // A missing month selection is replaced with the first entry,
@@ -2106,7 +2106,7 @@ namespace BririMex
                                     }
                                 }
                                 break;
-                            case 4://Money
+                            case (byte)SS_Subgroups.geSubgroupDataType.Money:
                                 txtMoney1.Text = txtMoney1.Text.Trim();
                                 txtMoney2.Text = txtMoney2.Text.Trim();
                                 // Money is reformatted to two decimals, e.g. "5" becomes "5.00";

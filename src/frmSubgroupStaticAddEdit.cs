@@ -487,7 +487,7 @@ namespace BririMex
 
             // Mode 0 adds, 1 changes and 2 copies. Any other value loads nothing, but DisplayData
             // still runs on the object as constructed.
-            if (siAddEditMode == 0)
+            if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Add)
             {
                 this.Text = "Add a new static subgroup";
 
@@ -497,12 +497,12 @@ namespace BririMex
 
                 LoadDefaultData(intSourceSubgroupID, strSourceSubgroupType);
             }
-            else if (siAddEditMode == 1)
+            else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Edit)
             {
                 this.Text = "Change a static subgroup";
                 LoadData(mintSubgroupID);
             }
-            else if (siAddEditMode == 2)
+            else if (siAddEditMode == (short)SS_Data.geDataAddEditMode.Copy)
             {
                 this.Text = "Copy a static subgroup";
 
@@ -512,7 +512,7 @@ namespace BririMex
                 // to add mode makes SaveSubgroupData insert a new subgroup instead of updating the
                 // source. It also makes the audit entry read as an add.
                 mintSubgroupID = 0;
-                msiAddEditMode = 0;
+                msiAddEditMode = (short)SS_Data.geDataAddEditMode.Add;
             }
 
             // DisplayData runs in every mode, so an add also gets the filter combo and the
@@ -566,8 +566,8 @@ namespace BririMex
 
                 oConn = new OleDbConnection(mstrConnectionString);
                 oConn.Open();
-                if (msiAddEditMode == 0) { b = mclsSubgroup.DB_Insert(ref oConn); }
-                else if (msiAddEditMode == 1) { b = mclsSubgroup.DB_Update(ref oConn); }
+                if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Add) { b = mclsSubgroup.DB_Insert(ref oConn); }
+                else if (msiAddEditMode == (short)SS_Data.geDataAddEditMode.Edit) { b = mclsSubgroup.DB_Update(ref oConn); }
                 oConn.Close();
 
                 return b;
