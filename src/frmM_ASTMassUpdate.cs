@@ -21,7 +21,7 @@ namespace BririMex
         /// <summary>
         /// Type of the list opened on pnlView2. It is set only when Continue succeeds.
         /// </summary>
-        private short msiCurrentASTListType = 0;
+        private short msiCurrentASTListType = (short)eListType.Activity;
         private int mintWhoSubgroupID = 0;
 
         private bool mbDataHasChanged = false;
@@ -535,7 +535,7 @@ namespace BririMex
                     sbSQL.Append("AND EXISTS (SELECT PersonID FROM " + strSubgroupTempTable +
                                  " AS s WHERE s.PersonID = n.PersonID)");
                 }
-                else if ((this.msiWhoListType != -1) && (strObjName != string.Empty))
+                else if ((this.msiWhoListType != (short)SS_Constants.Membership_AST_Types.NoSelection) && (strObjName != string.Empty))
                 {
                     // The other list may be of another type than the edited list.
                     SS_Subgroups.SetASTListDBObjectNames(this.msiWhoListType, ref strObjName, ref fListName, ref fListCategory);
@@ -1617,7 +1617,7 @@ namespace BririMex
         }
 
         /// <summary>
-        /// Unchecking restores the defaults. A msiWhoListType of -1 turns off the other-list filter
+        /// Unchecking restores the defaults. A msiWhoListType of NoSelection turns off the other-list filter
         /// in LoadThePossiblePeople.
         /// </summary>
         private void rdoWhoASTList_CheckedChanged(object sender, EventArgs e)
@@ -1628,7 +1628,7 @@ namespace BririMex
             }
             else
             {
-                this.msiWhoListType = -1;
+                this.msiWhoListType = (short)SS_Constants.Membership_AST_Types.NoSelection;
                 this.mstrWhoListName = string.Empty;
                 this.mstrWhoListCategory = string.Empty;
                 this.rdoWhoASTList.Text = SS_UI.Caption_ASTList;
@@ -1717,7 +1717,7 @@ namespace BririMex
         private string mstrCurrentCategory = string.Empty;
         private string mstrWhoSubgroupType = String.Empty;
         private string mstrWhoSubgroupName = String.Empty;
-        private short msiWhoListType = -1;
+        private short msiWhoListType = (short)SS_Constants.Membership_AST_Types.NoSelection;
         private string mstrWhoListName = string.Empty;
         private string mstrWhoListCategory = string.Empty;
         private string mstrSubgroupTempTableName = String.Empty;

@@ -713,7 +713,7 @@ namespace BririMex
                     // is blank, UpdatePerson resolves it without asking.
                     if (info.GetValue(marrPersonArray[mbytReceivingRecord], null) != null && info.GetValue(marrPersonArray[mbytSourceRecord], null) != null)
                     {
-                        string strFObjectValueString = info.GetValue(marrPersonArray[0], null).GetType().ToString(); // GetType() returns type of Object being stored
+                        string strFObjectValueString = info.GetValue(marrPersonArray[mbytSourceRecord], null).GetType().ToString(); // GetType() returns type of Object being stored
                         if (info.GetValue(marrPersonArray[mbytReceivingRecord], null).ToString().Trim() != "" && info.GetValue(marrPersonArray[mbytSourceRecord], null).ToString().Trim() != "")
                         {
                             string strPropertyName = info.Name;
@@ -825,7 +825,7 @@ namespace BririMex
                             String fieldName = prop.Name.ToString();
                             String strObjectValueString = objValueSource.GetType().ToString(); // GetType() returns type of Object being stored
                             String strObjValueSource = objValueSource.ToString();
-                            byte bytChosenPerson = 0;
+                            byte bytChosenPerson = this.mbytSourceRecord;
                             // Booleans are combined with OR: if either person has True, True is
                             // written, so False and True give True.
                             if (strObjectValueString == "System.Boolean")
@@ -862,16 +862,15 @@ namespace BririMex
                                         if (this.lboPersonReceivingDifferences.GetItemChecked(i))
                                         {
                                             objFinalValue = prop.GetValue(this.marrPersonArray[this.mbytReceivingRecord], null);
-                                            // bytChosenPerson indexes marrPersonArray directly,
-                                            // with 1 for the kept person and 0 for the source. It
-                                            // stays 0 when no row matched, and the grade-number
-                                            // copy uses it.
-                                            bytChosenPerson = 1;
+                                            // bytChosenPerson indexes marrPersonArray directly. It
+                                            // stays the source record when no row matched, and the
+                                            // grade-number copy uses it.
+                                            bytChosenPerson = this.mbytReceivingRecord;
                                         }
                                         else if (this.lboPersonSourceDifferences.GetItemChecked(i))
                                         {
                                             objFinalValue = prop.GetValue(this.marrPersonArray[this.mbytSourceRecord], null);
-                                            bytChosenPerson = 0;
+                                            bytChosenPerson = this.mbytSourceRecord;
                                         }
                                     }
                                 }
