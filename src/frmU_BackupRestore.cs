@@ -251,7 +251,7 @@ namespace BririMex
                 else
                 {
                     //Need to obtain path without the file name
-                    string strTempWithoutFileName = gpcCls.CombineOrSplitApartPaths(dlgSaveFileDialog1.FileName, null, 1, false);
+                    string strTempWithoutFileName = gpcCls.CombineOrSplitApartPaths(dlgSaveFileDialog1.FileName, null, GeneralProceduresClass.RETURN_PATH_OR_FIRST_PART, false);
 
                     //Need to combine path with calculated file name
                     dlgSaveFileDialog1.FileName = gpcCls.CombineOrSplitApartPaths(strTempWithoutFileName, strZipFileNameSuggestion);
@@ -362,21 +362,21 @@ namespace BririMex
 
                         // Columns of mstrTablesWithImagesToZipUp: 0 is the table, 1 is the pointer
                         // field, 2 is the image folder and 3 is the ID field.
-                        string strFieldName = mstrTablesWithImagesToZipUp[i, 2].ToUpper();
-                        string strTemp2 = mstrTablesWithImagesToZipUp[i, 1];
+                        string strImageFolder = mstrTablesWithImagesToZipUp[i, 2].ToUpper();
+                        string strPointerField = mstrTablesWithImagesToZipUp[i, 1];
                         string strKey = mstrInitialFileNameCharacters[i].ToUpper();
-                        string mytable = mstrTablesWithImagesToZipUp[i, 0];
+                        string strOnlyTable = mstrTablesWithImagesToZipUp[i, 0];
                         string mySQLCommand = mstrTableSQLCommandsForExaimingMissingOrBrknPtrs[i];
                         
                         foreach (KeyValuePair<string, ImagesOnDriveInfoClass> item in mdctImagesOnDrive)
                         {
-                            string strPathWithoutFilename = gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, 1);
+                            string strPathWithoutFilename = gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, GeneralProceduresClass.RETURN_PATH_OR_FIRST_PART);
                             // Uses only images not yet in the database. The image's folder must
                             // end with the table's image folder name, and its file name must start
                             // with the table's prefix plus at least one more character.
                             if ((item.Key.Length >= strKey.Length + 1 ) && 
                                 (item.Value.BImageInDatabase == false) && 
-                                (strPathWithoutFilename.ToUpper().EndsWith(strFieldName)) && 
+                                (strPathWithoutFilename.ToUpper().EndsWith(strImageFolder)) && 
                                 (item.Key.Substring(0, strKey.Length).ToUpper() == strKey))
                             {
                                 string strKeyValueSuffixOfFileName = "";
@@ -425,16 +425,16 @@ namespace BririMex
 
                                     if ((bGoodSQLCommand))
                                     {
-                                        string strTempPathOfImage = gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, 2);
+                                        string strTempPathOfImage = gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, GeneralProceduresClass.RETURN_FILENAME_OR_SECOND_PART);
                                         // Single quotes in the path are doubled so the SQL string
                                         // literal stays valid.
-                                        string strExecCommandUpdate = "UPDATE " + mytable + " SET " + strTemp2 + "='" + (strTempPathOfImage ?? "").Replace("'", "''") + "' " + strRecordToExamine;
+                                        string strExecCommandUpdate = "UPDATE " + strOnlyTable + " SET " + strPointerField + "='" + (strTempPathOfImage ?? "").Replace("'", "''") + "' " + strRecordToExamine;
                                         bool bGoodSQLCommand2 = RunNonReturnQueryButExecuteOnly(strExecCommandUpdate);
                                         if ((bGoodSQLCommand2))
 
                                         {
-                                            long lngReturnFileInfo = Convert.ToInt64(0);
-                                            lngReturnFileInfo = FillDictionaryWithOneImage(lngReturnFileInfo, gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, 1), WELVANIXExt2, strTempPathOfImage);
+                                            long lngReturnFileInfo = 0;
+                                            lngReturnFileInfo = FillDictionaryWithOneImage(lngReturnFileInfo, gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, GeneralProceduresClass.RETURN_PATH_OR_FIRST_PART), WELVANIXExt2, strTempPathOfImage);
                                             // Marks the image as linked so the second pass and
                                             // later scans do not treat it as missing.
                                             if (mdctImagesOnDrive.ContainsKey(item.Key))
@@ -482,11 +482,11 @@ namespace BririMex
                         }
 
                         string strOnlyTable = mstrTablesWithImagesToZipUp[i, 0];
-                        string strTemp2 = mstrTablesWithImagesToZipUp[i, 1];
+                        string strPointerField = mstrTablesWithImagesToZipUp[i, 1];
 
                         // Only rows whose trimmed pointer is longer than 3 characters are
                         // examined.
-                        string mySQLCommand = mstrTableSQLCommandsForExaimingMissingOrBrknPtrs[i] + " WHERE LEN(TRIM(" + strTemp2 + ")) > 3;";
+                        string mySQLCommand = mstrTableSQLCommandsForExaimingMissingOrBrknPtrs[i] + " WHERE LEN(TRIM(" + strPointerField + ")) > 3;";
 
 
                         bool bGoodSQLCommand = false;
@@ -515,9 +515,9 @@ namespace BririMex
                                             string strKeyName = strTempKey + strKeyValueSuffixOfFileName;
                                             if (mdctImagesOnDrive.ContainsKey(strKeyName.ToUpper()))
                                             {
-                                                string strTempPathOfImage = gpcCls.CombineOrSplitApartPaths(mdctImagesOnDrive[strKeyName.ToUpper()].SFullPathToImage, null, 2);
+                                                string strTempPathOfImage = gpcCls.CombineOrSplitApartPaths(mdctImagesOnDrive[strKeyName.ToUpper()].SFullPathToImage, null, GeneralProceduresClass.RETURN_FILENAME_OR_SECOND_PART);
                                                 string strRecordToExamine = " WHERE " + mstrTablesWithImagesToZipUp[i, 3] + "=" + lngIdForTable.ToString();
-                                                string strExecCommandUpdate = "UPDATE " + strOnlyTable + " SET " + strTemp2 + "='" + (strTempPathOfImage ?? "").Replace("'", "''") + "' " + strRecordToExamine;
+                                                string strExecCommandUpdate = "UPDATE " + strOnlyTable + " SET " + strPointerField + "='" + (strTempPathOfImage ?? "").Replace("'", "''") + "' " + strRecordToExamine;
                                                 bool bGoodSQLCommand2 = RunNonReturnQueryButExecuteOnly(strExecCommandUpdate);
                                                 if ((bGoodSQLCommand2))
 
