@@ -977,7 +977,7 @@ namespace BririMex
                                             string strBlankNumberNotes = "";
 
                                             string strChurchOrFamily = "P";
-                                            int iIDnotArrsid = iPersonHouseID;
+                                            int iPersonOrHouseID = iPersonHouseID;
                                             // A blank number with a description cannot be stored
                                             // as a phone, so it is only reported. The exception
                                             // row gets the unshifted person or household ID.
@@ -985,13 +985,13 @@ namespace BririMex
                                             {
                                                 strBlankNumberNotes = "This phone number is blank, but has notes for the Family of: " + dctHouseholdDictionary[iPersonHouseID - HH_TABLE_ADDITION_NUMBER][0][HH_ID_POSITION, VALUE_POS] + "\n" + strDescription + "\n";
                                                 strChurchOrFamily = "HH";
-                                                iIDnotArrsid -= HH_TABLE_ADDITION_NUMBER;
+                                                iPersonOrHouseID -= HH_TABLE_ADDITION_NUMBER;
                                             }
                                             else
                                             {
                                                 strBlankNumberNotes = "This phone number is blank, but has notes for: " + dctPersonDictionary[iPersonHouseID][0][FIRST_NAME_POSITION, VALUE_POS] + " " + dctPersonDictionary[iPersonHouseID][0][LAST_NAME_POSITION, VALUE_POS] + "\n" + strDescription + "\n";
                                             }
-                                            AddExceptionReportingItem("Blank Phone Number", "Unresolvable Issues", strChurchOrFamily, "PH", strBlankNumberNotes, intPhoneIDFillInLater, iIDnotArrsid);
+                                            AddExceptionReportingItem("Blank Phone Number", "Unresolvable Issues", strChurchOrFamily, "PH", strBlankNumberNotes, intPhoneIDFillInLater, iPersonOrHouseID);
                                             sbUnresolvableIssues.Append(strBlankNumberNotes);
                                         }
                                     }
@@ -1806,10 +1806,10 @@ namespace BririMex
                 }
                 else if (PUT_INTO_NOTE_TABLE == bytTempConversionFactor)
                 {
-                    string strI = "";
-                    string strCyber = Temp_Class.EncryptDecryptText(tcClass.DatabaseGuid, 69, strFieldValue, ref strI);
-                    strCyber = "*1869*" + strCyber;
-                    strReturnValue = InsertNoteIntoNotesTable(strCyber, cnn).ToString();
+                    string strError = "";
+                    string strCypherText = Temp_Class.EncryptDecryptText(tcClass.DatabaseGuid, 69, strFieldValue, ref strError);
+                    strCypherText = "*1869*" + strCypherText;
+                    strReturnValue = InsertNoteIntoNotesTable(strCypherText, cnn).ToString();
                 }
                 else if (strFieldType == "S")
                 {
@@ -2203,7 +2203,7 @@ namespace BririMex
         /// any other str2 that is not a command, the two parts are joined with exactly one
         /// backslash between them.
         /// </summary>
-        private static string CombineOrSplitApartPaths(string str1, string str2 = null, int intReturn = 1, bool bolCreateDirectory = false)
+        private static string CombineOrSplitApartPaths(string str1, string str2 = null, int intReturn = RETURN_PATH_OR_FIRST_PART, bool bolCreateDirectory = false)
         {
 
             string strReturnValue = "";
@@ -2299,7 +2299,7 @@ namespace BririMex
             // The archive is named after the local time as yyyyMMddHHmmss.ZIP and placed in the
             // database's folder. Two runs in the same second collide, and Create then fails.
             string strDateTime = datTemp.Year.ToString() + datTemp.Month.ToString().PadLeft(2, '0') + datTemp.Day.ToString().PadLeft(2, '0') + datTemp.Hour.ToString().PadLeft(2, '0') + datTemp.Minute.ToString().PadLeft(2, '0') + datTemp.Second.ToString().PadLeft(2, '0') + ".ZIP";
-            strZip = CombineOrSplitApartPaths(strZip, strDateTime, 1, false); 
+            strZip = CombineOrSplitApartPaths(strZip, strDateTime, RETURN_PATH_OR_FIRST_PART, false); 
             try
             {
                 using (ZipArchive archive = ZipFile.Open(strZip, ZipArchiveMode.Create))
