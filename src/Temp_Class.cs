@@ -64,18 +64,18 @@ namespace BririMex
                     "Jet OLEDB:Encrypt Database=False";
         }
 
-        public static string EncryptDecryptText(string strPara1, byte bytOperation, string strParam3, ref string strError)
+        public static string EncryptDecryptText(string strKey, byte bytOperation, string strText, ref string strError)
         {
             string strResult = "";
-            SecureString sstrSecurePara1 = GetSecureKey(strPara1);
+            SecureString sstrSecureKey = GetSecureKey(strKey);
 
             if (bytOperation == 'D')
             {
-                strResult = Decrypt(strParam3, sstrSecurePara1, ref strError);
+                strResult = Decrypt(strText, sstrSecureKey, ref strError);
             }
             else if (bytOperation == 'E')
             {
-                strResult = Encrypt(strParam3, sstrSecurePara1, ref strError);
+                strResult = Encrypt(strText, sstrSecureKey, ref strError);
             }
 
             return strResult;
@@ -190,18 +190,18 @@ namespace BririMex
         internal static string RetrieveHashValue(string strFileName, bool bolIsFileFlag, byte[] keyBytes, string strHashAlgorithm)
         {
             String strReturn;
-            using (HashAlgorithm md5 = HashAlgorithm.Create(strHashAlgorithm))
+            using (HashAlgorithm hashAlgorithm = HashAlgorithm.Create(strHashAlgorithm))
             {
                 if (bolIsFileFlag)
                 {
                     using (FileStream fs = File.OpenRead(strFileName))
                     {
-                        strReturn = BitConverter.ToString(md5.ComputeHash(fs)).Replace("-", "").ToLower();
+                        strReturn = BitConverter.ToString(hashAlgorithm.ComputeHash(fs)).Replace("-", "").ToLower();
                     }
                 }
                 else
                 {
-                    strReturn = BitConverter.ToString(md5.ComputeHash(keyBytes)).Replace("-", "").ToLower();
+                    strReturn = BitConverter.ToString(hashAlgorithm.ComputeHash(keyBytes)).Replace("-", "").ToLower();
                 }
                 return strReturn;
             }
@@ -213,7 +213,7 @@ namespace BririMex
 
             try
             {
-                string strReturn = string.Empty; ;
+                string strReturn = string.Empty;
                 if (intNoteID > 0)
                 {
                     strSQL = "SELECT [" + SS_DB.F_Note_Note + "] FROM [" + SS_DB.T_Note + "] WHERE NoteID = " + intNoteID + ";";
@@ -227,7 +227,7 @@ namespace BririMex
                             if (strReturn.StartsWith("*1869*"))
                             {
                                 string strError = string.Empty;
-                                strReturn = BririMex.Temp_Class.EncryptDecryptText(strDatabaseGUID, (byte)'D', strReturn.Substring(6), ref strError);
+                                strReturn = EncryptDecryptText(strDatabaseGUID, (byte)'D', strReturn.Substring(6), ref strError);
                                 // A note that cannot be decrypted is reported like any other error.
                                 if (strError.Length > 0) throw new CryptographicException(strError);
                             }
