@@ -379,8 +379,7 @@ namespace BririMex
                                 (strPathWithoutFilename.ToUpper().EndsWith(strImageFolder)) && 
                                 (item.Key.Substring(0, strKey.Length).ToUpper() == strKey))
                             {
-                                string strKeyValueSuffixOfFileName = "";
-                                strKeyValueSuffixOfFileName = GetKeyFromFileName(i);
+                                string strKeyValueSuffixOfFileName = GetKeyFromFileName(i);
                                 
                                 long lngIDNumber;
                                 // The record ID is parsed from the file name. Files whose name
@@ -495,8 +494,7 @@ namespace BririMex
                         {
                             if ((bGoodSQLCommand))
                             {
-                                string strKeyValueSuffixOfFileName = "";
-                                strKeyValueSuffixOfFileName = GetKeyFromFileName(i);
+                                string strKeyValueSuffixOfFileName = GetKeyFromFileName(i);
                                 int iCntTemp = 0;
                                 while (dr.Read())
                                 {
@@ -661,8 +659,7 @@ namespace BririMex
                 // Shows all backups from the last 270 days instead of a single calendar date.
                 DateTime dtmStart = dtmEnd.AddDays(Convert.ToDouble(-((270))));
 
-                System.Windows.Forms.DateRangeEventArgs e2;
-                e2 = new System.Windows.Forms.DateRangeEventArgs(dtmStart, dtmEnd);
+                System.Windows.Forms.DateRangeEventArgs e2 = new System.Windows.Forms.DateRangeEventArgs(dtmStart, dtmEnd);
                 rdoListBoxShownByAllDB.Text = "Since " + e2.Start.ToShortDateString();
                 FillInListBoxOfBackUpFiles(e2, lbxTemp);
             }
@@ -677,8 +674,7 @@ namespace BririMex
                 DateTime dtmEnd = DateTime.Now;
                 DateTime dtmStart = dtmEnd.AddDays(Convert.ToDouble(-((270))));
 
-                System.Windows.Forms.DateRangeEventArgs e2 = null;
-                e2 = new System.Windows.Forms.DateRangeEventArgs(dtmStart, dtmEnd);
+                System.Windows.Forms.DateRangeEventArgs e2 = new System.Windows.Forms.DateRangeEventArgs(dtmStart, dtmEnd);
                 rdoListBoxShownByAllPhoto.Text = "Since " + e2.Start.ToShortDateString();
                 FillInListBoxOfBackUpFiles(e2, lbxTemp);
             }
@@ -697,8 +693,7 @@ namespace BririMex
             {
                 string strTableOnly = mstrTablesWithImagesToZipUp[i, 0];
                 string strFieldName = mstrTablesWithImagesToZipUp[i, 1];
-                string strPath = "";
-                strPath = gpcCls.CombineOrSplitApartPaths(clsEnvironmentVariableValues.SSDatabasePath, mstrTablesWithImagesToZipUp[i, 2] + "\\");
+                string strPath = gpcCls.CombineOrSplitApartPaths(clsEnvironmentVariableValues.SSDatabasePath, mstrTablesWithImagesToZipUp[i, 2] + "\\");
                 // Reads each distinct non-empty pointer so the image dictionary can total file
                 // sizes. The running size is passed through every table.
                 string SQLCommand = "SELECT DISTINCT " + strFieldName + " FROM " + strTableOnly + " WHERE LEN(TRIM(" + strFieldName + ")) > 0;";
