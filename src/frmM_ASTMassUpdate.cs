@@ -172,9 +172,9 @@ namespace BririMex
             try
             {
                 this.SuspendLayout();
-                foreach (object oControl in this.Controls)
+                foreach (Control oControl in this.Controls)
                 {
-                    SS_UI.DimControl((Control)oControl, bDimIt);
+                    SS_UI.DimControl(oControl, bDimIt);
                 }
                 if (bDimIt)
                 {
@@ -612,10 +612,10 @@ namespace BririMex
                         OleDbDataReader dr = cmdAdd.ExecuteReader(CommandBehavior.Default);
 
                         cbo.Items.Clear();
-                        cbo.Items.Add((string)SS_UI.Combo_AllItems);
+                        cbo.Items.Add(SS_UI.Combo_AllItems);
 						
 						this.cboAssignCategory.Items.Clear();
-                        this.cboAssignCategory.Items.Add((string)SS_UI.Combo_NoItems);
+                        this.cboAssignCategory.Items.Add(SS_UI.Combo_NoItems);
 						
                         while (dr.Read())
                         {
