@@ -124,7 +124,7 @@ namespace BririMex
                         }
                         catch (Exception ex)
                         {
-                            SS_UI.DisplayMsg(PRE_STRING_FOR_ERROR_MESSAGE + ex.Message.ToString() + "(2109)", SS_UI.Msg_Problem);
+                            SS_UI.DisplayMsg(PRE_STRING_FOR_ERROR_MESSAGE + ex.Message + "(2109)", SS_UI.Msg_Problem);
                             // Callers test for null to detect that the folder could not be
                             // created; the message has already been shown.
                             returnString = null; //some function that calls it is looking for a getting a null

@@ -187,7 +187,7 @@ namespace BririMex
             }
             catch (System.Exception err)
             {
-                strReturn = err.Message.ToString();
+                strReturn = err.Message;
             }
 
             return strReturn;

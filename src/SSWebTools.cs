@@ -241,8 +241,7 @@ namespace BririMex
 
         public string GetWebServiceVersion()
         {
-            string result = Call(p => p.GetWebServiceVersion(), string.Empty, m => { });
-            return result;
+            return Call(p => p.GetWebServiceVersion(), string.Empty, m => { });
         }
 
         public bool GetCurrentProductVersionAndServicePack(string strProductType, ref string strLatestProductVersion, ref string strLatestServicePackVersion, ref string strError)

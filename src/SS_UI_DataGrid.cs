@@ -193,9 +193,7 @@ namespace BririMex
                 using (StringReader reader = new StringReader(strXML))
                 {
                     var serializer = new XmlSerializer(typeof(List<Cls_DataGridColumnUserSettings>));
-                    List<Cls_DataGridColumnUserSettings> lst;
-                    lst = (List<Cls_DataGridColumnUserSettings>)serializer.Deserialize(reader);
-                    return lst;
+                    return (List<Cls_DataGridColumnUserSettings>)serializer.Deserialize(reader);
                 }
             }
             catch (Exception e)
