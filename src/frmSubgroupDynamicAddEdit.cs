@@ -2239,7 +2239,7 @@ namespace BririMex
         private void btnHelp_Click(object sender, EventArgs e)
         {
 
-            SS_Help.LaunchHelp(this, BririMex.SS_Help.HID_Subgroups_DynamicAddEdit, BririMex.SS_Help.WebHelpID_Subgroups_DynamicAddEdit, false);
+            SS_Help.LaunchHelp(this, SS_Help.HID_Subgroups_DynamicAddEdit, SS_Help.WebHelpID_Subgroups_DynamicAddEdit, false);
         }
 
     }
