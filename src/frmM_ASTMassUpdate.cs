@@ -1617,8 +1617,8 @@ namespace BririMex
         }
 
         /// <summary>
-        /// Unchecking restores the defaults. A msiWhoListType of NoSelection turns off the other-list filter
-        /// in LoadThePossiblePeople.
+        /// Unchecking restores the defaults. A msiWhoListType of NoSelection turns off the
+        /// other-list filter in LoadThePossiblePeople.
         /// </summary>
         private void rdoWhoASTList_CheckedChanged(object sender, EventArgs e)
         {
