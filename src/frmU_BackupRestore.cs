@@ -432,8 +432,7 @@ namespace BririMex
                                         if ((bGoodSQLCommand2))
 
                                         {
-                                            long lngReturnFileInfo = 0;
-                                            lngReturnFileInfo = FillDictionaryWithOneImage(lngReturnFileInfo, gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, GeneralProceduresClass.RETURN_PATH_OR_FIRST_PART), WELVANIXExt2, strTempPathOfImage);
+                                            long lngReturnFileInfo = FillDictionaryWithOneImage(0, gpcCls.CombineOrSplitApartPaths(item.Value.SFullPathToImage, null, GeneralProceduresClass.RETURN_PATH_OR_FIRST_PART), WELVANIXExt2, strTempPathOfImage);
                                             // Marks the image as linked so the second pass and
                                             // later scans do not treat it as missing.
                                             if (mdctImagesOnDrive.ContainsKey(item.Key))
